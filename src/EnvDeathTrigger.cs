@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+
+public class EnvDeathTrigger : MonoBehaviour
+{
+    public Transform TriggerParent;
+
+    void OnTriggerEnter(Collider other)
+    {
+        // Only the player's death-centre collider on layer 8 counts as a death hit.
+        if (other.gameObject.layer == 8 && other.gameObject.tag.Equals("Player_DeathCenter"))//人物的中心点
+        {
+            if (TriggerParent != null)
+            {
+                var t = TriggerParent.GetComponent<EnvNodeBase>();
+                // The player is hurt only when the parent is an EnvNodeBase.
+                if (t == null) { return; }
+
+                var e = other.GetComponent<EnvPlayerCenterCollider>();
+                if (e != null)
+                {
+                    e.DeathHurt();
+                }
+
+                // The node is collected after the death hit whether or not the other collider had
+                // an EnvPlayerCenterCollider.
+                t.GetIt();
+            }
+        }
+    }
+}

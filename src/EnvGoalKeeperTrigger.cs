@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class EnvGoalKeeperTrigger : MonoBehaviour
+{
+    public Transform TriggerParent;
+
+    void OnTriggerEnter (Collider other)
+    {
+        //此处为被打中的触发器
+        if (other.gameObject.layer == 11)
+        {
+            var linkTrigger = other.GetComponent<EnvLinkABallTrigger>();
+            if (linkTrigger != null && linkTrigger.TriggerParent != null)
+            {
+                var t = linkTrigger.TriggerParent.GetComponent<EnvPropLinkABall>();
+                // GetComponent result is used without a null check, so the parent must carry
+                // EnvPropLinkABall.
+                if (t.PropType == EnvPropType.LinkABall)
+                {
+                    // The keeper receives the ball's current velocity as the strike.
+                    var f = TriggerParent.GetComponent<EnvAiGoalkeeper2>();
+                    f.StrikeIt(t.GetVelocity());
+                }
+            }
+        }
+    }
+}

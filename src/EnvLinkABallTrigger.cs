@@ -1,0 +1,100 @@
+using System;
+using UnityEngine;
+
+public class EnvLinkABallTrigger : MonoBehaviour
+{
+    public Transform TriggerParent;
+
+    //指针触发
+    void OnTriggerEnter(Collider other)
+    {
+        // Layer 8 with the prop-centre tag: the player reaches the ball and picks it up.
+        if (other.gameObject.layer == 8 && other.gameObject.tag.Equals("Player_PropCenter"))//人物的中心点
+        {
+            if (TriggerParent != null)
+            {
+                var t = TriggerParent.GetComponent<EnvNodeBase>();
+                if (t == null) { return; }
+
+                var e = other.GetComponent<EnvPlayerCenterCollider>();
+                if (e != null)
+                {
+
+                    // Only LinkABall forwards data to the player, passing the ball's world
+                    // position and rotation.
+                    switch (t.PropType)
+                    {
+                        case EnvPropType.LinkABall:
+                            e.GetPropTypeData(t.PropType, t.BaseData, TriggerParent.position, TriggerParent.eulerAngles);
+                            break;
+                    }
+                }
+                //触碰到本体，进行关闭
+                //直接进行放置。
+                t.GetIt();
+            }
+        }
+        else if (other.gameObject.layer == 20)//触发器
+        {
+            if (other.GetComponent<EnvTriggerBase>() != null)
+            {
+                EnvTriggerBase envTri = other.GetComponent<EnvTriggerBase>();
+                if (envTri != null)
+                {
+                    EnvNodeBase node = envTri.TriggerParent.GetComponent<EnvNodeBase>();
+                    switch (node.PropType)
+                    {
+                        case EnvPropType.LinkBDoor:
+                            // A door's tag picks the outcome: the failure tag fails the game, any
+                            // other tag wins at the ball's position.
+                            if (other.gameObject.tag.Equals("LinkBFailure"))
+                            {
+                                EnvSectionAssist.GameFailure();
+                            }
+                            else
+                            {
+                                EnvSectionAssist.GameVictory(this.transform.position);
+
+                            }
+
+                            // Door and failure outcomes recycle the ball; a coin only adds gold
+                            // and the ball keeps going.
+                            EnvSection.PropRecycle(TriggerParent.gameObject);
+                            break;
+                        case EnvPropType.LinkFailure:
+                            EnvSectionAssist.GameFailure();
+                            EnvSection.PropRecycle(TriggerParent.gameObject);
+                            break;
+                        case EnvPropType.GoldCoin:
+                            UICtlShareData.GetInstance().curGold++;
+                            break;
+                    }
+                }
+            }
+        }
+        else if (other.gameObject.layer == 15)
+        {
+            if (TriggerParent != null)
+            {
+                var t = TriggerParent.GetComponent<EnvPropLinkABall>();
+
+                if (t != null)
+                {
+                    t.StrikeAI();
+                }
+            }
+        }
+        else if (other.gameObject.layer == 12)
+        {
+            if (TriggerParent != null)
+            {
+                var t = TriggerParent.GetComponent<EnvPropLinkABall>();
+
+                if (t != null)
+                {
+                    t.StrikeObstacle();
+                }
+            }
+        }
+    }
+}

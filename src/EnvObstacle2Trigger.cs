@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class EnvObstacle2Trigger : MonoBehaviour
+{
+    public Transform TriggerParent;
+
+    void OnTriggerEnter(Collider other)
+    {
+        // Ball trigger entering an obstacle passes the ball's velocity to the obstacle.
+        if (other.gameObject.layer == 11)//单个碰撞区域层
+        {
+            var linkAABall = other.GetComponent<EnvLinkABallTrigger>();
+            if (linkAABall != null && linkAABall.TriggerParent != null)
+            {
+                var envABall = linkAABall.TriggerParent.GetComponent<EnvPropLinkABall>();
+                // The ball component and the EnvObstacle2 on TriggerParent are used without null
+                // checks, so both must be present.
+                if (envABall.PropType == EnvPropType.LinkABall)
+                {
+                    var envObstacle = TriggerParent.GetComponent<EnvObstacle2>();
+                    envObstacle.StrikeIt(envABall.GetVelocity());
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+/// <summary>
+/// 静态障碍
+/// </summary>
+public class EnvObstacleStatic : EnvObstacle {
+
+}

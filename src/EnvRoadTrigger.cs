@@ -1,0 +1,32 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+//碰到后可以自已生成路面
+public class EnvRoadTrigger : MonoBehaviour
+{
+
+
+    /// <summary>
+    /// Re-arms the trigger each time the object is enabled again.
+    /// </summary>
+    private void OnEnable()
+    {
+        var box = transform.GetComponent<BoxCollider>();
+        if(box!=null)box.enabled = true;
+    }
+    private void OnTriggerEnter(Collider other)
+    {
+        // Disabled on contact with any collider, so it fires at most once per enable.
+        var box = transform.GetComponent<BoxCollider>();
+        if (box != null) box.enabled = false;
+
+        if (other.gameObject.layer == 8 && other.gameObject.tag.Equals("Player_PropCenter"))
+        {
+            EnvSection.CreateSectionRoad();
+
+        }
+    }
+
+}

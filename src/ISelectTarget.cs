@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Receives the index of a selected target.
+/// </summary>
+public interface ISelectTarget
+{
+    void SelectTargetID(int index);
+}

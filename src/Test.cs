@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour with no fields or methods.
+/// </summary>
+public class Test : MonoBehaviour
+{
+
+
+}
