@@ -127,12 +127,12 @@ public class EnvAiGoalkeeper2 : EnvAiBase
     }
 
     /// <summary>
-    /// Only refreshes from the first entry, whatever step is current.
+    /// Refreshes the current step's time and speed from the mode speed.
     /// </summary>
     public void UpDateAniSpeed()
     {
-        motionTime = motionList[0].Time / UICtlShareData.GetInstance().ModeSpeed;
-        motionSpeed = motionList[0].Speed * UICtlShareData.GetInstance().ModeSpeed;
+        motionTime = motionList[motionCurIndex].Time / UICtlShareData.GetInstance().ModeSpeed;
+        motionSpeed = motionList[motionCurIndex].Speed * UICtlShareData.GetInstance().ModeSpeed;
         animator.speed = UICtlShareData.GetInstance().ModeSpeed;
     }
 

@@ -9,14 +9,17 @@ public class LightMapList
     private Dictionary<string, LightMapData> dicLightMapData;
 
     /// <summary>
-    /// Creates the dictionary on first call and never fills it; it holds only what callers add,
-    /// while lstLightMapData keeps the deserialized entries.
+    /// Creates the dictionary on first call from the deserialized lstLightMapData, keyed by name.
     /// </summary>
     public Dictionary<string, LightMapData> GetLightMapData()
     {
         if (dicLightMapData == null)
         {
             dicLightMapData = new Dictionary<string, LightMapData>();
+            foreach (LightMapData data in lstLightMapData)
+            {
+                dicLightMapData[data.name] = data;
+            }
         }
         return dicLightMapData;
     }

@@ -253,11 +253,11 @@ public class EnvSectionManager : MonoBehaviour
                 break;
 
             case SectionMode.Space:
-                CommonSectionLogic.Instance.PropRecycleLogic_GameObject(go);
+                SpaceSectionLogic.Instance.PropRecycleLogic_GameObject(go);
                 break;
 
             case SectionMode.Subway:
-                CommonSectionLogic.Instance.PropRecycleLogic_GameObject(go);
+                SubwaySectionLogic.Instance.PropRecycleLogic_GameObject(go);
                 break;
         }
     }

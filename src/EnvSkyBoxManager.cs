@@ -223,6 +223,7 @@ public class EnvSkyBoxManager : MonoBehaviour
     public void SetSkyBox(string baseData)
     {
         SetSkyBoxObject(baseData);
+        SetSkyFog(baseData);
     }
 
     public void SetSkyHeight(float height)

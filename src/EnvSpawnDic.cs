@@ -43,7 +43,7 @@ public class EnvSpawnDic
     {
         this.CreateEnvDicParent(ref this._dicParent, "EnvDic");
         this.CreatePropDicParent(ref this._dicParent, ref this._propParent, "PropName");
-        // No effect parent is created, so effects are parented at the scene root.
+        this.CreatePropDicParent(ref this._dicParent, ref this._effectParent, EffectName);
         this.CreatePropDicParent(ref this._dicParent, ref this._roadParent, "RoadName");
     }
 

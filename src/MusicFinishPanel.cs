@@ -197,7 +197,7 @@ public class MusicFinishPanel : UIBase
                     EffectTf.gameObject.SetActive(true);
                 }
 
-                MusicPlayerData.Instance.gold = (curGold + UICtlGlobal.FinishRewardGold);
+                MusicPlayerData.Instance.gold = curGold + (_rewardModeFlag ? UICtlShareData.GetInstance().curGold : UICtlGlobal.FinishRewardGold);
                 MusicPlayerData.Instance.Save(); // save gold
             }
         }

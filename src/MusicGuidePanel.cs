@@ -85,7 +85,7 @@ public class MusicGuidePanel : UIBase
                 Guide1.SetActive(true);
                 break;
             case "2":
-                Guide1.SetActive(true);
+                Guide2.SetActive(true);
                 break;
         }
     }

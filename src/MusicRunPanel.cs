@@ -49,6 +49,9 @@ public class MusicRunPanel : UIBase, ISectionList, IShootBall, IRewardList
     /*投球状态*/
     private int _shootBallState;
 
+    /*复活界面延迟*/
+    private float _rebornDelayTime;
+
     public override void CreateIt()
     {
         base.CreateIt();
@@ -265,6 +268,18 @@ public class MusicRunPanel : UIBase, ISectionList, IShootBall, IRewardList
                 {
                     PlayGame();
                 }
+            }
+        }
+
+        /*复活界面延迟*/
+        if (UICtlShareData.GetInstance().rebornPanelDelay)
+        {
+            _rebornDelayTime += Time.deltaTime;
+            if (_rebornDelayTime >= UICtlGlobal.RebornPanelShowDelay)
+            {
+                _rebornDelayTime = 0;
+                UICtlShareData.GetInstance().rebornPanelDelay = false;
+                EnvSectionAssist.GameFailureDelay();
             }
         }
 
