@@ -11,7 +11,7 @@ public class EnvWorldAssistData
     /*角色实例*/
     public static Dictionary<string, WorldRoleObjData> LoadJson_WorldRoleObj()
     {
-        PackJson.JsonData jsonData = PackJson.LoadJsonBase.LoadDataPath(WorldRoleObjPath);
+        JsonData jsonData = PackJson.LoadJsonBase.LoadDataPath(WorldRoleObjPath);
 
         if (jsonData == null)
         {
@@ -24,7 +24,7 @@ public class EnvWorldAssistData
         {
             WorldRoleObj newWorldRoleObj = new WorldRoleObj();
             newWorldRoleObj.ID = jsonData[0][i]["ID"].ToString();
-            PackJson.JsonData DataPackJson = jsonData[0][i]["Data"];
+            JsonData DataPackJson = jsonData[0][i]["Data"];
             newWorldRoleObj.Data.Path = DataPackJson["Path"].ToString();
             newWorldRoleObjData.Add(newWorldRoleObj.ID, newWorldRoleObj.Data);
         }
@@ -35,7 +35,7 @@ public class EnvWorldAssistData
     /*辅助实例*/
     public static Dictionary<string, WorldAssistObjData> LoadJson_WorldAssistObj()
     {
-        PackJson.JsonData jsonData = PackJson.LoadJsonBase.LoadDataPath(WorldAssistObjPath);
+        JsonData jsonData = PackJson.LoadJsonBase.LoadDataPath(WorldAssistObjPath);
 
         if (jsonData == null)
         {
@@ -47,7 +47,7 @@ public class EnvWorldAssistData
         {
             WorldAssistObj newWorldAssistObj = new WorldAssistObj();
             newWorldAssistObj.ID = jsonData[0][i]["ID"].ToString();
-            PackJson.JsonData DataPackJson = jsonData[0][i]["Data"];
+            JsonData DataPackJson = jsonData[0][i]["Data"];
             newWorldAssistObj.Data.Path = DataPackJson["Path"].ToString();
             newWorldAssistObj.Data.EID = DataPackJson["EID"].ToString();
             newWorldAssistObjData.Add(newWorldAssistObj.ID, newWorldAssistObj.Data);

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// The player's saved data: settings, mode, level, gold and the owned and selected roles and
+/// assists. Created on first use from the save file under Application.persistentDataPath; a
+/// missing file, or a field missing from it, keeps the default below.
+/// </summary>
+public class MusicPlayerData
+{
+    private const string SaveFileName = "MusicPlayerData.json";
+
+    /*设置: 1开 0关*/
+    public int music = 1;
+    public int audio = 1;
+    public int vibration = 1;
+
+    /*0普通 1地狱*/
+    public int gameMode = 0;
+    /*0是引导关*/
+    public int gameLevel = 0;
+    public int gold = 0;
+
+    public int selectRole = 0;
+    public int selectAssist = 0;
+    /*已拥有的角色和辅助序号*/
+    public List<int> ownRoles = new List<int>() { 0 };
+    public List<int> ownAssists = new List<int>() { 0 };
+
+    /*活动关*/
+    public bool rewardMode = false;
+
+    private static MusicPlayerData _instance = null;
+    public static MusicPlayerData Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = Load();
+            }
+            return _instance;
+        }
+    }
+
+    public MusicPlayerData()
+    {
+
+    }
+
+    /// <summary>
+    /// Writes every public instance field. They are gathered by hand because LitJson would also
+    /// follow the static Instance property and recurse.
+    /// </summary>
+    public void Save()
+    {
+        Dictionary<string, object> fields = new Dictionary<string, object>();
+        foreach (FieldInfo field in typeof(MusicPlayerData).GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            fields.Add(field.Name, field.GetValue(this));
+        }
+
+        Directory.CreateDirectory(Application.persistentDataPath);
+        File.WriteAllText(GetSavePath(), JsonMapper.ToJson(fields));
+    }
+
+    private static string GetSavePath()
+    {
+        return Path.Combine(Application.persistentDataPath, SaveFileName);
+    }
+
+    /// <summary>
+    /// An unreadable file starts over from the defaults. Role 0 and assist 0 stay owned whatever
+    /// the file says.
+    /// </summary>
+    private static MusicPlayerData Load()
+    {
+        MusicPlayerData data = null;
+        string path = GetSavePath();
+        if (File.Exists(path))
+        {
+            try
+            {
+                data = JsonMapper.ToObject<MusicPlayerData>(File.ReadAllText(path));
+            }
+            catch (Exception)
+            {
+                data = null;
+            }
+        }
+
+        if (data == null)
+        {
+            data = new MusicPlayerData();
+        }
+        if (data.ownRoles == null)
+        {
+            data.ownRoles = new List<int>();
+        }
+        if (data.ownAssists == null)
+        {
+            data.ownAssists = new List<int>();
+        }
+        if (!data.ownRoles.Contains(0))
+        {
+            data.ownRoles.Add(0);
+        }
+        if (!data.ownAssists.Contains(0))
+        {
+            data.ownAssists.Add(0);
+        }
+        return data;
+    }
+}
