@@ -24,4 +24,16 @@ public static class Game
     {
         return (T)UIManagerCtl.Instance.GetPanel(name);
     }
+
+    /// <summary>The names of the active children of the object at the given path.</summary>
+    public static System.Collections.Generic.List<string> ActiveChildren(string path)
+    {
+        var names = new System.Collections.Generic.List<string>();
+        Transform parent = GameObject.Find(path).transform;
+        for (int i = 0; i < parent.childCount; i++)
+        {
+            if (parent.GetChild(i).gameObject.activeSelf) names.Add(parent.GetChild(i).name);
+        }
+        return names;
+    }
 }
