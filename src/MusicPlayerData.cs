@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -6,8 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player's saved data: settings, mode, level, gold and the owned and selected roles and
-/// assists. Created on first use from the save file under Application.persistentDataPath; a
-/// missing file, or a field missing from it, keeps the default below.
+/// assists. Created on first use from the save file under Application.persistentDataPath; with no
+/// file, or a field missing from it, the default below stands.
 /// </summary>
 public class MusicPlayerData
 {
@@ -72,46 +71,13 @@ public class MusicPlayerData
         return Path.Combine(Application.persistentDataPath, SaveFileName);
     }
 
-    /// <summary>
-    /// An unreadable file starts over from the defaults. Role 0 and assist 0 stay owned whatever
-    /// the file says.
-    /// </summary>
     private static MusicPlayerData Load()
     {
-        MusicPlayerData data = null;
         string path = GetSavePath();
-        if (File.Exists(path))
+        if (!File.Exists(path))
         {
-            try
-            {
-                data = JsonMapper.ToObject<MusicPlayerData>(File.ReadAllText(path));
-            }
-            catch (Exception)
-            {
-                data = null;
-            }
+            return new MusicPlayerData();
         }
-
-        if (data == null)
-        {
-            data = new MusicPlayerData();
-        }
-        if (data.ownRoles == null)
-        {
-            data.ownRoles = new List<int>();
-        }
-        if (data.ownAssists == null)
-        {
-            data.ownAssists = new List<int>();
-        }
-        if (!data.ownRoles.Contains(0))
-        {
-            data.ownRoles.Add(0);
-        }
-        if (!data.ownAssists.Contains(0))
-        {
-            data.ownAssists.Add(0);
-        }
-        return data;
+        return JsonMapper.ToObject<MusicPlayerData>(File.ReadAllText(path));
     }
 }
