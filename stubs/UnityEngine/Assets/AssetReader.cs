@@ -20,6 +20,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Loader;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -174,12 +175,12 @@ namespace UnityEngine
             return component;
         }
 
-        // A type by full or simple name, in any loaded assembly, that is a baseType.
+        // A type by full or simple name, in any assembly of this stand-in's load context, that is a baseType.
         private static Type FindType(string name, Type baseType, string file)
         {
             if (types.TryGetValue(name, out Type cached) && baseType.IsAssignableFrom(cached)) return cached;
             List<Type> candidates = new List<Type>();
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly assembly in AssemblyLoadContext.GetLoadContext(typeof(AssetReader).Assembly).Assemblies)
             {
                 foreach (Type type in TypesOf(assembly))
                 {
