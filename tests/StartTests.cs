@@ -14,7 +14,9 @@ public class StartTests
 
         Assert.Equal(new[] { "MusicFirstPanel", "MusicLoadingPanel", "MusicMainPanel" }, opened);
         Assert.NotNull(MusicPlayerRun.GetPlayer());
+        Assert.NotNull(MusicCamera.GetCamera());
         Assert.Equal(3, Game.ActiveChildren("EnvDic/RoadName").Count);
-        Assert.True(AudioManager.Instance != null);
+        AudioSource music = Device.Find("Audio_bgm").GetComponent<AudioSource>();
+        Assert.True(music.isPlaying && music.loop);
     }
 }
