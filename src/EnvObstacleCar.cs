@@ -181,9 +181,10 @@ public class EnvObstacleCar : EnvObstacle {
         if (_beginFlag) {
             //移动
             if (UseMove && _checkUseMove) {
-                // Translate works in local space, so the car moves along its own back axis. The
-                // rotation set afterwards takes effect from the next frame.
-                transform.Translate(Vector3.back * _curSpeed * Time.deltaTime);
+                // Translate works in local space, so the car moves along its own forward axis, the
+                // way the waypoint logic faces it. The rotation set afterwards takes effect from the
+                // next frame.
+                transform.Translate(Vector3.forward * _curSpeed * Time.deltaTime);
                 transform.rotation = GetQuat();
 
                 PointLogic(_curSpeed);
