@@ -1,0 +1,376 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The main menu, the panels a caller opens by name, the host's replies and the audio
+/// (gaps.md D 2-4, 15, 16, 31), through the real panels and the saved player data.
+/// </summary>
+public class MenuTests
+{
+    [Fact]
+    public void ModeButtonShowsTheTipBelowTheUnlockLevelAndSwitchesToHellModeFromIt() => Fresh.Run(ModeScenario);
+
+    static void ModeScenario()
+    {
+        Game.StartToMenu();
+        for (int i = 1; i < UICtlGlobal.UnlockLevel; i++) MusicPlayerDataAssist.SetLevel();
+        Assert.Empty(Menu.Keepers());
+
+        Device.Tap("MusicMainPanel/BtnMode");
+        Assert.True(Device.IsOpen(UICtlGlobal.MusicTipPanel));
+        Assert.Equal("0", Menu.Saved("gameMode"));
+        Device.Tap("MusicTipPanel/BtnSure");
+        Assert.False(Device.IsOpen(UICtlGlobal.MusicTipPanel));
+
+        MusicPlayerDataAssist.SetLevel();
+        Device.Tap("MusicMainPanel/BtnMode");
+        Assert.False(Device.IsOpen(UICtlGlobal.MusicTipPanel));
+        Assert.Equal("1", Menu.Saved("gameMode"));
+        Assert.Equal(UICtlGlobal.HellSpeed, UICtlShareData.GetInstance().ModeSpeed);
+        Assert.True(Device.Find("MusicMainPanel/Logo/HellModeIcon") != null);
+        Assert.Equal("normalit", Menu.Sprite("MusicMainPanel/BtnMode"));
+        Assert.Equal("startgame1", Menu.Sprite("MusicMainPanel/BtnStart"));
+        // The track was rebuilt at the level reached, whose keepers move at hell speed.
+        List<EnvAiGoalkeeper2> keepers = Menu.Keepers();
+        Assert.NotEmpty(keepers);
+        Assert.All(keepers, keeper => Assert.Equal(UICtlGlobal.HellSpeed, keeper.animator.speed));
+
+        Device.Tap("MusicMainPanel/BtnMode");
+        Assert.Equal("0", Menu.Saved("gameMode"));
+        Assert.True(Device.Find("MusicMainPanel/Logo/NormalModeIcon") != null);
+        Assert.All(Menu.Keepers(), keeper => Assert.Equal(UICtlGlobal.NormalSpeed, keeper.animator.speed));
+    }
+
+    [Fact]
+    public void SettingButtonOpensAndClosesTheDropDown() => Fresh.Run(SettingDropDownScenario);
+
+    static void SettingDropDownScenario()
+    {
+        Game.StartToMenu();
+        Device.Tap("BtnGroup/BtnSetting");
+        Assert.Equal("Open", Menu.LastTrigger("MusicMainPanel/BtnGroup"));
+        Assert.True(Device.Find("MusicMainPanel/SettingBg") != null);
+
+        Device.Tap("BtnGroup/BtnSetting");
+        Assert.Equal("Close", Menu.LastTrigger("MusicMainPanel/BtnGroup"));
+        Assert.True(Device.Find("MusicMainPanel/SettingBg") == null);
+
+        Device.Tap("BtnGroup/BtnSetting");
+        Assert.Equal("Open", Menu.LastTrigger("MusicMainPanel/BtnGroup"));
+    }
+
+    [Fact]
+    public void MusicAndVibrationSwitchesStopAndStartTheMusicAndAreKeptAfterARestart()
+    {
+        Fresh.Run(SwitchOffScenario);
+        Fresh.Run(RestartWithSwitchesOffScenario);
+    }
+
+    static void SwitchOffScenario()
+    {
+        Menu.Keep("switches", Game.StartToMenu());
+        Assert.True(Menu.Sound("bgm").isPlaying);
+
+        Device.Tap("BtnGroup/BtnMusic");
+        Device.Tap("BtnGroup/BtnVibration");
+        Assert.False(Menu.Sound("bgm").isPlaying);
+        Assert.Equal("musicoff", Menu.Sprite("BtnGroup/BtnMusic"));
+        Assert.Equal("vibrationoff", Menu.Sprite("BtnGroup/BtnVibration"));
+    }
+
+    static void RestartWithSwitchesOffScenario()
+    {
+        Menu.StartIn(Menu.Kept("switches"));
+        Assert.True(Menu.Sound("bgm") == null || !Menu.Sound("bgm").isPlaying);
+        Assert.Equal("musicoff", Menu.Sprite("BtnGroup/BtnMusic"));
+        Assert.Equal("vibrationoff", Menu.Sprite("BtnGroup/BtnVibration"));
+
+        Device.Tap("BtnGroup/BtnMusic");
+        Device.Tap("BtnGroup/BtnVibration");
+        Assert.True(Menu.Sound("bgm").isPlaying);
+        Assert.Equal("1", Menu.Saved("music"));
+        Assert.Equal("1", Menu.Saved("vibration"));
+    }
+
+    [Fact]
+    public void BackKeyOpensTheExitPanelWhoseCancelClosesItAndExitQuits() => Fresh.Run(ExitScenario);
+
+    static void ExitScenario()
+    {
+        Game.StartToMenu();
+        Device.Back();
+        Assert.True(Device.IsOpen(UICtlGlobal.MusicExitPanel));
+        Device.Tap("MusicExitPanel/BtnCancel");
+        Assert.False(Device.IsOpen(UICtlGlobal.MusicExitPanel));
+        Assert.False(Engine.QuitRequested);
+
+        Device.Back();
+        Device.Tap("MusicExitPanel/BtnExit");
+        Assert.True(Engine.QuitRequested);
+    }
+
+    [Fact]
+    public void PausePanelGoesOnAgainOrToTheMenuAndFailurePanelGoesToTheMenu() => Fresh.Run(PauseAndFailureScenario);
+
+    static void PauseAndFailureScenario()
+    {
+        Game.StartToMenu();
+        Device.Tap("MusicMainPanel/BtnStart");
+        Device.Seconds(1);
+        Device.Tap("MusicRunPanel/BtnStart");
+        UIBase pause = UIManagerCtl.Instance.GetPanel(UICtlGlobal.MusicPausePanel);
+
+        pause.ShowIt();
+        Device.Tap("MusicPausePanel/BtnContinue");
+        Assert.False(Device.IsOpen(UICtlGlobal.MusicPausePanel));
+        Assert.True(Device.Find("ShotBallArea") != null);
+
+        // Again shows the run afresh: the start button comes back after the ready delay.
+        pause.ShowIt();
+        Device.Tap("MusicPausePanel/BtnAgain");
+        Assert.False(Device.IsOpen(UICtlGlobal.MusicPausePanel));
+        Device.Seconds(1);
+        Assert.True(Device.Find("MusicRunPanel/BtnStart") != null);
+
+        pause.ShowIt();
+        Device.Tap("MusicPausePanel/BtnMainPanel");
+        Assert.Equal(new[] { UICtlGlobal.MusicMainPanel }, Menu.OpenPanelNames());
+
+        Device.Tap("MusicMainPanel/BtnStart");
+        UIManagerCtl.Instance.GetPanel(UICtlGlobal.MusicFailurePanel).ShowIt();
+        Device.Tap("MusicFailurePanel/BtnClose");
+        Assert.Equal(new[] { UICtlGlobal.MusicMainPanel }, Menu.OpenPanelNames());
+    }
+
+    [Fact]
+    public void SettingPanelSwitchesMusicAndSoundAndKeepsThem() => Fresh.Run(SettingPanelScenario);
+
+    static void SettingPanelScenario()
+    {
+        Game.StartToMenu();
+        UIBase setting = UIManagerCtl.Instance.GetPanel(UICtlGlobal.MusicSettingPanel);
+        setting.ShowIt();
+        Assert.Equal(new[] { "On" }, Menu.ActiveChildren("MusicSettingPanel/BtnMusic"));
+        Assert.Equal(new[] { "On" }, Menu.ActiveChildren("MusicSettingPanel/BtnAudio"));
+
+        Device.Tap("MusicSettingPanel/BtnMusic");
+        Device.Tap("MusicSettingPanel/BtnAudio");
+        Assert.Equal(new[] { "Off" }, Menu.ActiveChildren("MusicSettingPanel/BtnMusic"));
+        Assert.Equal(new[] { "Off" }, Menu.ActiveChildren("MusicSettingPanel/BtnAudio"));
+        Assert.Equal("0", Menu.Saved("music"));
+        Assert.Equal("0", Menu.Saved("audio"));
+        Device.Tap("MusicSettingPanel/BtnClose");
+        Assert.False(Device.IsOpen(UICtlGlobal.MusicSettingPanel));
+
+        // With sound off, a tap on the menu plays no click.
+        Device.Tap("BtnGroup/BtnSetting");
+        Assert.True(Menu.Sound("click") == null);
+    }
+
+    [Fact]
+    public void GuidePanelShowsTheStepItIsGivenAndClosesOnZero() => Fresh.Run(GuideScenario);
+
+    static void GuideScenario()
+    {
+        Game.StartToMenu();
+        UIBase guide = UIManagerCtl.Instance.GetPanel(UICtlGlobal.MusicGuidePanel);
+        guide.SetData("1");
+        guide.ShowIt();
+        Device.Frames(1);
+        Assert.Equal(new[] { "Guide1" }, Menu.ActiveChildren("MusicGuidePanel"));
+
+        guide.SetData("2");
+        guide.ShowIt();
+        Device.Frames(1);
+        Assert.Equal(new[] { "Guide2" }, Menu.ActiveChildren("MusicGuidePanel"));
+
+        guide.SetData("0");
+        guide.ShowIt();
+        Device.Frames(1);
+        Assert.False(Device.IsOpen(UICtlGlobal.MusicGuidePanel));
+    }
+
+    [Fact]
+    public void HostRepliesReviveRestartAndDoubleTheRewardWhileUnwatchedRepliesChangeNothing() => Fresh.Run(HostReplyScenario);
+
+    static void HostReplyScenario()
+    {
+        Game.StartToMenu();
+        Device.Tap("MusicMainPanel/BtnStart");
+        Device.Seconds(1);
+        Device.Tap("MusicRunPanel/BtnStart");
+        Menu.Kick(540);
+        float sectionZ = MusicPlayerRun.GetPlayer().transform.position.z;
+
+        Menu.Kick(0);
+        Assert.True(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
+        Menu.Reply("30");
+        Assert.True(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
+        Menu.Reply("31");
+        Assert.False(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
+        Assert.Equal(sectionZ, MusicPlayerRun.GetPlayer().transform.position.z);
+
+        Menu.Kick(0);
+        Menu.Reply("60");
+        Assert.False(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
+        Assert.True(MusicPlayerRun.GetPlayer().transform.position.z < sectionZ);
+
+        for (int i = 0; i < UICtlGlobal.SectionFixedSectionCount; i++) Menu.Kick(540);
+        Device.Seconds(2);
+        Assert.True(Device.IsOpen(UICtlGlobal.MusicFinishPanel));
+        Assert.Equal("50", Menu.Saved("gold"));
+        Menu.Reply("40");
+        Assert.Equal("50", Menu.Saved("gold"));
+        Menu.Reply("41");
+        Device.Seconds(2);
+        Assert.Equal("100", Menu.Saved("gold"));
+        Assert.Equal("100", Device.Find("MusicFinishPanel/GoldReward").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void HostReplyFiveMultipliesTheRewardLevelCoins() => Fresh.Run(RewardReplyScenario);
+
+    static void RewardReplyScenario()
+    {
+        Menu.StartIn(Menu.SavedFolder("{\"gold\":10,\"rewardMode\":true}"));
+        Device.Tap("MusicMainPanel/BtnStart");
+        Device.Seconds(1);
+        Device.Tap("MusicRunPanel/BtnStart");
+        for (int i = 0; i < UICtlGlobal.RewardFixedSectionCount; i++) Menu.Kick(540);
+        Device.Seconds(2);
+        Assert.True(Device.IsOpen(UICtlGlobal.MusicFinishPanel));
+        int coins = UICtlShareData.GetInstance().curGold;
+        Assert.True(coins > 0);
+        Assert.Equal((10 + coins).ToString(), Menu.Saved("gold"));
+
+        Menu.Reply("50");
+        Assert.Equal((10 + coins).ToString(), Menu.Saved("gold"));
+        Menu.Reply("51");
+        Assert.Equal((10 + coins * UICtlGlobal.FinishRewardMul).ToString(), Menu.Saved("gold"));
+    }
+
+    [Fact]
+    public void MusicLoopsAndEffectsPlayOnce() => Fresh.Run(AudioScenario);
+
+    static void AudioScenario()
+    {
+        Game.StartToMenu();
+        AudioSource music = Menu.Sound("bgm");
+        Assert.True(music.isPlaying && music.loop);
+        Assert.Equal("bgm", music.clip.name);
+
+        Device.Tap("BtnGroup/BtnSetting");
+        AudioSource click = Menu.Sound("click");
+        Assert.True(click.isPlaying && !click.loop);
+        Assert.Equal("click", click.clip.name);
+    }
+}
+
+/// <summary>
+/// Helpers of MenuTests and ShopTests: starts with a given save, reads the save, the screen and
+/// the sounds, and answers as the host.
+/// </summary>
+static class Menu
+{
+    /// <summary>A new save folder holding the given save file, as earlier plays left it.</summary>
+    public static string SavedFolder(string saveJson)
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "MusicRunTests", Path.GetRandomFileName());
+        Directory.CreateDirectory(folder);
+        File.WriteAllText(Path.Combine(folder, "MusicPlayerData.json"), saveJson);
+        return folder;
+    }
+
+    /// <summary>Starts the game with its saved data in the given folder and brings it to the menu.</summary>
+    public static void StartIn(string folder)
+    {
+        Engine.PersistentDataPath = folder;
+        Device.Start();
+        for (int i = 0; i < 600 && !Device.IsOpen(UICtlGlobal.MusicMainPanel); i++) Device.Frames(1);
+    }
+
+    /// <summary>
+    /// Hands a save folder on to the next start of the program (a later Fresh.Run scenario, which
+    /// shares no static state) through the process's environment.
+    /// </summary>
+    public static void Keep(string name, string folder)
+    {
+        Environment.SetEnvironmentVariable("MUSICRUN_TESTS_" + name, folder);
+    }
+
+    public static string Kept(string name)
+    {
+        return Environment.GetEnvironmentVariable("MUSICRUN_TESTS_" + name);
+    }
+
+    /// <summary>A value of the save file as JSON text.</summary>
+    public static string Saved(string key)
+    {
+        string text = File.ReadAllText(Path.Combine(Application.persistentDataPath, "MusicPlayerData.json"));
+        return LitJson.JsonMapper.ToObject(text)[key].ToJson();
+    }
+
+    public static string Sprite(string path)
+    {
+        return Device.Find(path).GetComponent<Image>().overrideSprite.name;
+    }
+
+    public static string LastTrigger(string path)
+    {
+        List<string> triggers = Device.Find(path).GetComponent<Animator>().Triggers;
+        return triggers[triggers.Count - 1];
+    }
+
+    /// <summary>The names of the active children of the active object at that path suffix.</summary>
+    public static List<string> ActiveChildren(string path)
+    {
+        var names = new List<string>();
+        Transform parent = Device.Find(path);
+        for (int i = 0; i < parent.childCount; i++)
+        {
+            if (parent.GetChild(i).gameObject.activeSelf) names.Add(parent.GetChild(i).name.Replace("(Clone)", ""));
+        }
+        return names;
+    }
+
+    public static List<string> OpenPanelNames()
+    {
+        return Device.OpenPanels.ConvertAll(panel => panel.name.Replace("(Clone)", ""));
+    }
+
+    /// <summary>The sound of that name, once the game has made it (null before).</summary>
+    public static AudioSource Sound(string name)
+    {
+        GameObject go = GameObject.Find("Audio_" + name);
+        return go == null ? null : go.GetComponent<AudioSource>();
+    }
+
+    /// <summary>The host's answer, as the Android side sends it.</summary>
+    public static void Reply(string code)
+    {
+        EnvComCaller.GetCom().OnMessageCall(code);
+        Device.Frames(1);
+    }
+
+    /// <summary>Aims at screen point (x, 1200), kicks, and waits for the shot to end.</summary>
+    public static void Kick(float x)
+    {
+        Device.Drag(x, 1200);
+        Device.Seconds(4);
+    }
+
+    /// <summary>The keepers on the track (found as EnvSectionAssist finds them).</summary>
+    public static List<EnvAiGoalkeeper2> Keepers()
+    {
+        var keepers = new List<EnvAiGoalkeeper2>();
+        foreach (Collider collider in Physics.OverlapSphere(MusicPlayerRun.GetPlayer().transform.position, 1000f, 1 << 15))
+        {
+            keepers.Add(collider.GetComponent<EnvGoalKeeperTrigger>().TriggerParent.GetComponent<EnvAiGoalkeeper2>());
+        }
+        return keepers;
+    }
+}
