@@ -61,10 +61,10 @@ public static class Device
         return OpenPanels.Exists(panel => Name(panel.transform) == panelName);
     }
 
-    /// <summary>Taps the first active object whose path ends with the given names.</summary>
-    public static bool Tap(string path)
+    /// <summary>Taps the active object whose path ends with the given names (the first, or the nth of them).</summary>
+    public static bool Tap(string path, int nth = 1)
     {
-        Transform target = Find(path);
+        Transform target = Find(path, nth);
         if (target == null) return false;
         var data = new PointerEventData(EventSystem.current);
         ExecuteEvents.ExecuteHierarchy(target.gameObject, data, ExecuteEvents.pointerDownHandler);
@@ -108,11 +108,11 @@ public static class Device
         return lines;
     }
 
-    public static Transform Find(string path)
+    public static Transform Find(string path, int nth = 1)
     {
         foreach (Transform tf in AllActive())
         {
-            if (("/" + Path(tf)).EndsWith("/" + path.Trim('/'))) return tf;
+            if (("/" + Path(tf)).EndsWith("/" + path.Trim('/')) && --nth == 0) return tf;
         }
         return null;
     }

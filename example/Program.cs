@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Starts the game as Unity would from its first scene and takes typed lines as the device's input:
-/// tap PATH | drag X Y | back | wait SECONDS | screen | quit
+/// tap PATH [N] | drag X Y | back | wait SECONDS | screen | quit
 /// </summary>
 class Program
 {
@@ -14,7 +14,7 @@ class Program
         Device.PanelClosed = name => Console.WriteLine("panel closed: " + name);
         Device.Start();
 
-        Console.WriteLine("Input: tap PATH | drag X Y | back | wait SECONDS | screen | quit");
+        Console.WriteLine("Input: tap PATH [N] | drag X Y | back | wait SECONDS | screen | quit");
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
         {
@@ -24,7 +24,7 @@ class Program
             switch (words[0])
             {
                 case "tap":
-                    if (!Device.Tap(words.Length > 1 ? words[1] : "")) Console.WriteLine("nothing to tap there");
+                    if (!Device.Tap(words.Length > 1 ? words[1] : "", words.Length > 2 ? (int)Number(words, 2) : 1)) Console.WriteLine("nothing to tap there");
                     break;
                 case "drag":
                     if (!Device.Drag(Number(words, 1), Number(words, 2))) Console.WriteLine("no shot area on screen");
