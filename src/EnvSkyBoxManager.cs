@@ -124,6 +124,7 @@ public class EnvSkyBoxManager : MonoBehaviour
         }
 
         SetSkyBoxObject(_skyId);
+        SetSkyFog(_skyId);
     }
 
     public void UpShowIt(IEnvSection iSceneSection)
