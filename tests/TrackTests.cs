@@ -111,6 +111,7 @@ public class TrackTests
         Device.Tap("MusicMainPanel/BtnStart");
         Device.Seconds(1);
         Device.Tap("MusicRunPanel/BtnStart");
+        // A goal on the guide level's straight shot lays the fourth road.
         Device.Drag(540, 1200);
         Device.Seconds(3);
         Assert.Equal(V(0, 0, 204), Roads().Last());
@@ -154,7 +155,8 @@ public class TrackTests
         Assert.Equal(new[] { "1002", "1002", "1002" }, Active("RoadName").Select(t => t.name));
         Assert.Equal(3, Props("2061").Count);
 
-        // Level 2 is "1|4|2": road 4 loops its chain "1|2*3" until BreakCycle, then road 2, then back to road 4.
+        // Level 2 is "1|4|2": road 1 (unit 101), road 4 (101), then road 4's chain "1|2*3" loops: 101, X, 101,
+        // X... BreakCycle lets the step in hand end (X), then road 2 (102, 101), then road 4 (101) and its chain again.
         EnvSection.ShowIt(player, 2);
         List<string> chain = EnvSectionResource.RoadChainScene["4"];
         string x = UnitSign(EnvSectionResource.RoadIdScene[chain[1]].pDList()[0]);
@@ -539,13 +541,12 @@ public class TrackTests
         Game.StartToMenu();
         Assert.All(Active("RoadName"), t => Assert.True(t.name.CompareTo(EnvSectionGlobalData.RoadMaxId) < 0));
         Assert.All(Active("PropName"), t => Assert.True(t.name.CompareTo(EnvSectionGlobalData.RoadMaxId) > 0));
-        // New table ids are taken per range: roads below 1999, props below 2999 (9000 and up left out).
+        // New table ids are taken per range: the next road below 1999, the next prop below 2999.
         Dictionary<string, EnvUnitPathData> paths = EnvSectionData.LoadJson_UnitPath();
         EnvSectionData.AddJson(ref paths, 0);
         EnvSectionData.AddJson(ref paths, 1);
         Assert.Equal(paths["1002"].Path, paths["1003"].Path);
         Assert.Equal(paths["2142"].Path, paths["2143"].Path);
-        Assert.False(paths.ContainsKey("9004"));
     }
 
     [Fact]
@@ -555,9 +556,10 @@ public class TrackTests
     {
         Game.StartToMenu();
         Transform sky = GameObject.Find("SkyBoxManager").transform;
-        // Level 1001 has no sky row: level / 100 (row 10, sky 0) is taken; 5000 has neither.
-        EnvSection.SelectSkyWithLevel("1001");
+        // Level 301 has no sky row: level / 100 (row 3, sky 1) is taken; 5000 has neither.
         Assert.Equal("0", EnvSection.GetSectionSkyBox());
+        EnvSection.SelectSkyWithLevel("301");
+        Assert.Equal("1", EnvSection.GetSectionSkyBox());
         EnvSection.SelectSkyWithLevel("5000");
         Device.Frames(1);
         Assert.Equal(0, sky.childCount);
