@@ -124,7 +124,6 @@ public class EnvSkyBoxManager : MonoBehaviour
         }
 
         SetSkyBoxObject(_skyId);
-        SetSkyFog(_skyId);
     }
 
     public void UpShowIt(IEnvSection iSceneSection)
@@ -207,6 +206,7 @@ public class EnvSkyBoxManager : MonoBehaviour
                 }
             }
         }
+        SetSkyFog(skyIdIndex);
     }
 
     private void SetFogValue(Color ambientColor, Color fogColor, float startDis, float endDis)
@@ -224,7 +224,6 @@ public class EnvSkyBoxManager : MonoBehaviour
     public void SetSkyBox(string baseData)
     {
         SetSkyBoxObject(baseData);
-        SetSkyFog(baseData);
     }
 
     public void SetSkyHeight(float height)

@@ -495,10 +495,10 @@ public class TrackTests
         TablesInTempCopy();
         Dictionary<string, WayPointGroupData> waypoints = EnvAssistData.LoadJson_WayPointGroup();
         EnvAssistData.AddJson_ChildID(ref waypoints, "0");
-        EnvAssistData.AddJson_NewID(ref waypoints, "1");
+        EnvAssistData.AddJson_NewID(ref waypoints, "2");
         Assert.Equal(2, waypoints["0"].Data.Count);
-        Assert.Equal("0*0*0", waypoints["1"].Data[0].GrammarPos);
-        waypoints["1"].GroupDes = "new";
+        Assert.Equal("0*0*0", waypoints["2"].Data[0].GrammarPos);
+        waypoints["2"].GroupDes = "new";
         Dictionary<string, LightMapList> lightMap = EnvAssistData.LoadJson_LightMap();
         lightMap["RoadMesh"].lstLightMapData[0].lightMapOffset = "1|1|0.25|0";
         Dictionary<string, EnvUnitPathData> paths = EnvSectionData.LoadJson_UnitPath();
