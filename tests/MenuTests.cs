@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -22,14 +21,14 @@ public class MenuTests
 
         Device.Tap("MusicMainPanel/BtnMode");
         Assert.True(Device.IsOpen(UICtlGlobal.MusicTipPanel));
-        Assert.Equal("0", Menu.Saved("gameMode"));
+        Assert.Equal("0", Game.Saved("gameMode"));
         Device.Tap("MusicTipPanel/BtnSure");
         Assert.False(Device.IsOpen(UICtlGlobal.MusicTipPanel));
 
         MusicPlayerDataAssist.SetLevel();
         Device.Tap("MusicMainPanel/BtnMode");
         Assert.False(Device.IsOpen(UICtlGlobal.MusicTipPanel));
-        Assert.Equal("1", Menu.Saved("gameMode"));
+        Assert.Equal("1", Game.Saved("gameMode"));
         Assert.Equal(UICtlGlobal.HellSpeed, UICtlShareData.GetInstance().ModeSpeed);
         Assert.True(Device.Find("MusicMainPanel/Logo/HellModeIcon") != null);
         Assert.Equal("normalit", Menu.Sprite("MusicMainPanel/BtnMode"));
@@ -40,7 +39,7 @@ public class MenuTests
         Assert.All(keepers, keeper => Assert.Equal(UICtlGlobal.HellSpeed, keeper.animator.speed));
 
         Device.Tap("MusicMainPanel/BtnMode");
-        Assert.Equal("0", Menu.Saved("gameMode"));
+        Assert.Equal("0", Game.Saved("gameMode"));
         Assert.True(Device.Find("MusicMainPanel/Logo/NormalModeIcon") != null);
         Assert.All(Menu.Keepers(), keeper => Assert.Equal(UICtlGlobal.NormalSpeed, keeper.animator.speed));
     }
@@ -73,27 +72,27 @@ public class MenuTests
     static void SwitchOffScenario()
     {
         Menu.Keep("switches", Game.StartToMenu());
-        Assert.True(Menu.Sound("bgm").isPlaying);
+        Assert.True(Game.Sound("bgm").isPlaying);
 
         Device.Tap("BtnGroup/BtnMusic");
         Device.Tap("BtnGroup/BtnVibration");
-        Assert.False(Menu.Sound("bgm").isPlaying);
+        Assert.False(Game.Sound("bgm").isPlaying);
         Assert.Equal("musicoff", Menu.Sprite("BtnGroup/BtnMusic"));
         Assert.Equal("vibrationoff", Menu.Sprite("BtnGroup/BtnVibration"));
     }
 
     static void RestartWithSwitchesOffScenario()
     {
-        Menu.StartIn(Menu.Kept("switches"));
-        Assert.True(Menu.Sound("bgm") == null || !Menu.Sound("bgm").isPlaying);
+        Game.StartIn(Menu.Kept("switches"));
+        Assert.True(Game.Sound("bgm") == null || !Game.Sound("bgm").isPlaying);
         Assert.Equal("musicoff", Menu.Sprite("BtnGroup/BtnMusic"));
         Assert.Equal("vibrationoff", Menu.Sprite("BtnGroup/BtnVibration"));
 
         Device.Tap("BtnGroup/BtnMusic");
         Device.Tap("BtnGroup/BtnVibration");
-        Assert.True(Menu.Sound("bgm").isPlaying);
-        Assert.Equal("1", Menu.Saved("music"));
-        Assert.Equal("1", Menu.Saved("vibration"));
+        Assert.True(Game.Sound("bgm").isPlaying);
+        Assert.Equal("1", Game.Saved("music"));
+        Assert.Equal("1", Game.Saved("vibration"));
     }
 
     [Fact]
@@ -119,9 +118,7 @@ public class MenuTests
     static void PauseAndFailureScenario()
     {
         Game.StartToMenu();
-        Device.Tap("MusicMainPanel/BtnStart");
-        Device.Seconds(1);
-        Device.Tap("MusicRunPanel/BtnStart");
+        Game.ToRunScreen();
         UIBase pause = UIManagerCtl.Instance.GetPanel(UICtlGlobal.MusicPausePanel);
 
         pause.ShowIt();
@@ -154,21 +151,21 @@ public class MenuTests
         Game.StartToMenu();
         UIBase setting = UIManagerCtl.Instance.GetPanel(UICtlGlobal.MusicSettingPanel);
         setting.ShowIt();
-        Assert.Equal(new[] { "On" }, Menu.ActiveChildren("MusicSettingPanel/BtnMusic"));
-        Assert.Equal(new[] { "On" }, Menu.ActiveChildren("MusicSettingPanel/BtnAudio"));
+        Assert.Equal(new[] { "On" }, Game.ActiveChildren("MusicSettingPanel/BtnMusic"));
+        Assert.Equal(new[] { "On" }, Game.ActiveChildren("MusicSettingPanel/BtnAudio"));
 
         Device.Tap("MusicSettingPanel/BtnMusic");
         Device.Tap("MusicSettingPanel/BtnAudio");
-        Assert.Equal(new[] { "Off" }, Menu.ActiveChildren("MusicSettingPanel/BtnMusic"));
-        Assert.Equal(new[] { "Off" }, Menu.ActiveChildren("MusicSettingPanel/BtnAudio"));
-        Assert.Equal("0", Menu.Saved("music"));
-        Assert.Equal("0", Menu.Saved("audio"));
+        Assert.Equal(new[] { "Off" }, Game.ActiveChildren("MusicSettingPanel/BtnMusic"));
+        Assert.Equal(new[] { "Off" }, Game.ActiveChildren("MusicSettingPanel/BtnAudio"));
+        Assert.Equal("0", Game.Saved("music"));
+        Assert.Equal("0", Game.Saved("audio"));
         Device.Tap("MusicSettingPanel/BtnClose");
         Assert.False(Device.IsOpen(UICtlGlobal.MusicSettingPanel));
 
         // With sound off, a tap on the menu plays no click.
         Device.Tap("BtnGroup/BtnSetting");
-        Assert.True(Menu.Sound("click") == null);
+        Assert.True(Game.Sound("click") == null);
     }
 
     [Fact]
@@ -181,12 +178,12 @@ public class MenuTests
         guide.SetData("1");
         guide.ShowIt();
         Device.Frames(1);
-        Assert.Equal(new[] { "Guide1" }, Menu.ActiveChildren("MusicGuidePanel"));
+        Assert.Equal(new[] { "Guide1" }, Game.ActiveChildren("MusicGuidePanel"));
 
         guide.SetData("2");
         guide.ShowIt();
         Device.Frames(1);
-        Assert.Equal(new[] { "Guide2" }, Menu.ActiveChildren("MusicGuidePanel"));
+        Assert.Equal(new[] { "Guide2" }, Game.ActiveChildren("MusicGuidePanel"));
 
         guide.SetData("0");
         guide.ShowIt();
@@ -200,34 +197,32 @@ public class MenuTests
     static void HostReplyScenario()
     {
         Game.StartToMenu();
-        Device.Tap("MusicMainPanel/BtnStart");
-        Device.Seconds(1);
-        Device.Tap("MusicRunPanel/BtnStart");
-        Menu.Kick(540);
+        Game.ToRunScreen();
+        Game.Shoot(540, 4);
         float sectionZ = MusicPlayerRun.GetPlayer().transform.position.z;
 
-        Menu.Kick(0);
+        Game.Shoot(0, 4);
         Assert.True(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
-        Menu.Reply("30");
+        Game.HostReply("30");
         Assert.True(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
-        Menu.Reply("31");
+        Game.HostReply("31");
         Assert.False(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
         Assert.Equal(sectionZ, MusicPlayerRun.GetPlayer().transform.position.z);
 
-        Menu.Kick(0);
-        Menu.Reply("60");
+        Game.Shoot(0, 4);
+        Game.HostReply("60");
         Assert.False(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
         Assert.True(MusicPlayerRun.GetPlayer().transform.position.z < sectionZ);
 
-        for (int i = 0; i < UICtlGlobal.SectionFixedSectionCount; i++) Menu.Kick(540);
+        for (int i = 0; i < UICtlGlobal.SectionFixedSectionCount; i++) Game.Shoot(540, 4);
         Device.Seconds(2);
         Assert.True(Device.IsOpen(UICtlGlobal.MusicFinishPanel));
-        Assert.Equal("50", Menu.Saved("gold"));
-        Menu.Reply("40");
-        Assert.Equal("50", Menu.Saved("gold"));
-        Menu.Reply("41");
+        Assert.Equal("50", Game.Saved("gold"));
+        Game.HostReply("40");
+        Assert.Equal("50", Game.Saved("gold"));
+        Game.HostReply("41");
         Device.Seconds(2);
-        Assert.Equal("100", Menu.Saved("gold"));
+        Assert.Equal("100", Game.Saved("gold"));
         Assert.Equal("100", Device.Find("MusicFinishPanel/GoldReward").GetComponent<Text>().text);
     }
 
@@ -236,21 +231,19 @@ public class MenuTests
 
     static void RewardReplyScenario()
     {
-        Menu.StartIn(Menu.SavedFolder("{\"gold\":10,\"rewardMode\":true}"));
-        Device.Tap("MusicMainPanel/BtnStart");
-        Device.Seconds(1);
-        Device.Tap("MusicRunPanel/BtnStart");
-        for (int i = 0; i < UICtlGlobal.RewardFixedSectionCount; i++) Menu.Kick(540);
+        Game.StartIn(Game.SavedFolder("{\"gold\":10,\"rewardMode\":true}"));
+        Game.ToRunScreen();
+        for (int i = 0; i < UICtlGlobal.RewardFixedSectionCount; i++) Game.Shoot(540, 4);
         Device.Seconds(2);
         Assert.True(Device.IsOpen(UICtlGlobal.MusicFinishPanel));
         int coins = UICtlShareData.GetInstance().curGold;
         Assert.True(coins > 0);
-        Assert.Equal((10 + coins).ToString(), Menu.Saved("gold"));
+        Assert.Equal((10 + coins).ToString(), Game.Saved("gold"));
 
-        Menu.Reply("50");
-        Assert.Equal((10 + coins).ToString(), Menu.Saved("gold"));
-        Menu.Reply("51");
-        Assert.Equal((10 + coins * UICtlGlobal.FinishRewardMul).ToString(), Menu.Saved("gold"));
+        Game.HostReply("50");
+        Assert.Equal((10 + coins).ToString(), Game.Saved("gold"));
+        Game.HostReply("51");
+        Assert.Equal((10 + coins * UICtlGlobal.FinishRewardMul).ToString(), Game.Saved("gold"));
     }
 
     [Fact]
@@ -259,40 +252,23 @@ public class MenuTests
     static void AudioScenario()
     {
         Game.StartToMenu();
-        AudioSource music = Menu.Sound("bgm");
+        AudioSource music = Game.Sound("bgm");
         Assert.True(music.isPlaying && music.loop);
         Assert.Equal("bgm", music.clip.name);
 
         Device.Tap("BtnGroup/BtnSetting");
-        AudioSource click = Menu.Sound("click");
+        AudioSource click = Game.Sound("click");
         Assert.True(click.isPlaying && !click.loop);
         Assert.Equal("click", click.clip.name);
     }
 }
 
 /// <summary>
-/// Helpers of MenuTests and ShopTests: starts with a given save, reads the save, the screen and
-/// the sounds, and answers as the host.
+/// Helpers of MenuTests and ShopTests: hands a save folder on to a later start, and reads the
+/// screen and the keepers on the track.
 /// </summary>
 static class Menu
 {
-    /// <summary>A new save folder holding the given save file, as earlier plays left it.</summary>
-    public static string SavedFolder(string saveJson)
-    {
-        string folder = Path.Combine(Path.GetTempPath(), "MusicRunTests", Path.GetRandomFileName());
-        Directory.CreateDirectory(folder);
-        File.WriteAllText(Path.Combine(folder, "MusicPlayerData.json"), saveJson);
-        return folder;
-    }
-
-    /// <summary>Starts the game with its saved data in the given folder and brings it to the menu.</summary>
-    public static void StartIn(string folder)
-    {
-        Engine.PersistentDataPath = folder;
-        Device.Start();
-        for (int i = 0; i < 600 && !Device.IsOpen(UICtlGlobal.MusicMainPanel); i++) Device.Frames(1);
-    }
-
     /// <summary>
     /// Hands a save folder on to the next start of the program (a later Fresh.Run scenario, which
     /// shares no static state) through the process's environment.
@@ -307,13 +283,6 @@ static class Menu
         return Environment.GetEnvironmentVariable("MUSICRUN_TESTS_" + name);
     }
 
-    /// <summary>A value of the save file as JSON text.</summary>
-    public static string Saved(string key)
-    {
-        string text = File.ReadAllText(Path.Combine(Application.persistentDataPath, "MusicPlayerData.json"));
-        return LitJson.JsonMapper.ToObject(text)[key].ToJson();
-    }
-
     public static string Sprite(string path)
     {
         return Device.Find(path).GetComponent<Image>().overrideSprite.name;
@@ -325,42 +294,9 @@ static class Menu
         return triggers[triggers.Count - 1];
     }
 
-    /// <summary>The names of the active children of the active object at that path suffix.</summary>
-    public static List<string> ActiveChildren(string path)
-    {
-        var names = new List<string>();
-        Transform parent = Device.Find(path);
-        for (int i = 0; i < parent.childCount; i++)
-        {
-            if (parent.GetChild(i).gameObject.activeSelf) names.Add(parent.GetChild(i).name.Replace("(Clone)", ""));
-        }
-        return names;
-    }
-
     public static List<string> OpenPanelNames()
     {
         return Device.OpenPanels.ConvertAll(panel => panel.name.Replace("(Clone)", ""));
-    }
-
-    /// <summary>The sound of that name, once the game has made it (null before).</summary>
-    public static AudioSource Sound(string name)
-    {
-        GameObject go = GameObject.Find("Audio_" + name);
-        return go == null ? null : go.GetComponent<AudioSource>();
-    }
-
-    /// <summary>The host's answer, as the Android side sends it.</summary>
-    public static void Reply(string code)
-    {
-        EnvComCaller.GetCom().OnMessageCall(code);
-        Device.Frames(1);
-    }
-
-    /// <summary>Aims at screen point (x, 1200), kicks, and waits for the shot to end.</summary>
-    public static void Kick(float x)
-    {
-        Device.Drag(x, 1200);
-        Device.Seconds(4);
     }
 
     /// <summary>The keepers on the track (found as EnvSectionAssist finds them).</summary>

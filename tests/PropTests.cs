@@ -25,13 +25,7 @@ public class PropTests
     /// <summary>The active pooled props (or roads) of that id, nearest the player first.</summary>
     static List<Transform> Active(string id, string pool = "PropName")
     {
-        var found = new List<Transform>();
-        Transform parent = GameObject.Find("EnvDic/" + pool).transform;
-        for (int i = 0; i < parent.childCount; i++)
-        {
-            Transform prop = parent.GetChild(i);
-            if ((id == null || prop.name == id) && prop.gameObject.activeSelf) found.Add(prop);
-        }
+        List<Transform> found = Game.ActiveInPool(pool, id);
         found.Sort((a, b) => Vector3.Distance(a.position, Player.position).CompareTo(Vector3.Distance(b.position, Player.position)));
         return found;
     }
@@ -49,23 +43,11 @@ public class PropTests
         return closest;
     }
 
-    static void AssertNear(Vector3 expected, Vector3 actual)
-    {
-        Assert.True(Vector3.Distance(expected, actual) < 0.01f, "expected " + expected + ", was " + actual);
-    }
-
     /// <summary>The path props' points run between x -2.5 and -1.2 of the path.</summary>
     static void AssertWalked(Transform path, float[] range)
     {
         Assert.True(range[0] >= path.position.x - 2.51f && range[1] <= path.position.x - 1.19f && range[1] - range[0] > 1,
             "walked " + range[0] + ".." + range[1]);
-    }
-
-    static void ToRunScreen()
-    {
-        Device.Tap("MusicMainPanel/BtnStart");
-        Device.Seconds(1);
-        Device.Tap("MusicRunPanel/BtnStart");
     }
 
     /// <summary>
@@ -137,12 +119,11 @@ public class PropTests
     static void BallCoinScenario()
     {
         Game.StartToMenu();
-        ToRunScreen();
-        Device.Drag(540, 1200);
-        Device.Seconds(1.5f);
+        Game.ToRunScreen();
+        Game.Shoot(540, 1.5f);
 
         Assert.Equal(3, UICtlShareData.GetInstance().curGold);
-        Assert.True(GameObject.Find("Audio_coin").GetComponent<AudioSource>().isPlaying);
+        Assert.True(Game.Sound("coin").isPlaying);
         Assert.DoesNotContain(Active("2050"), coin => coin.position.z < 68);
     }
 
@@ -172,7 +153,7 @@ public class PropTests
     static void KnockDownScenario()
     {
         Game.StartToMenu();
-        ToRunScreen();
+        Game.ToRunScreen();
         Device.Drag(900, 1200);
         Transform ball = Active("2005")[0];
         Vector3 aim = Active("9000")[0].GetComponent<EnvPropLinkALine>().GetDirection();
@@ -401,16 +382,16 @@ public class PropTests
         placer.holder = new GameObject("Holder");
         placer.TriggerUpdate();
         Assert.Equal(7, placer.holder.transform.childCount);
-        AssertNear(new Vector3(0, 0, 3), placer.holder.transform.GetChild(1).position);
+        Game.AssertNear(new Vector3(0, 0, 3), placer.holder.transform.GetChild(1).position, 0.01f);
 
         Device.Frames(60);
-        AssertNear(new Vector3(0, 0, 5), follower.transform.position);
-        AssertNear(new Vector3(8, 0, 0), generated.transform.position);
+        Game.AssertNear(new Vector3(0, 0, 5), follower.transform.position, 0.01f);
+        Game.AssertNear(new Vector3(8, 0, 0), generated.transform.position, 0.01f);
         Assert.NotNull(generated.GetComponent<TrailRenderer>());
         Device.Seconds(4);
-        AssertNear(new Vector3(10, 0, 10), follower.transform.position);
+        Game.AssertNear(new Vector3(10, 0, 10), follower.transform.position, 0.01f);
         Assert.Equal(90, follower.transform.eulerAngles.y, 2);
-        AssertNear(new Vector3(40 - 20 - Mathf.Sqrt(200), 0, 0), generated.transform.position);
+        Game.AssertNear(new Vector3(40 - 20 - Mathf.Sqrt(200), 0, 0), generated.transform.position, 0.01f);
 
         creator.bezierPath = new BezierPath(new[] { Vector3.zero, new Vector3(0, 0, 6) }, false, PathSpace.xyz);
         Device.Frames(1);

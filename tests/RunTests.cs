@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -44,7 +42,7 @@ public class RunTests
 
         MusicPlayerRunController player = MusicPlayerRun.GetPlayer();
         EnvPropLinkABall ball = Near<EnvPropLinkABall>();
-        int roads = Game.ActiveChildren("EnvDic/RoadName").Count;
+        int roads = Game.ActiveInPool("RoadName").Count;
         Assert.True(Device.Drag(600, 1200));
         Assert.Equal("FootBall", player.Ani.Triggers.Last());
         Assert.Equal(14f, ball.transform.position.z);
@@ -58,7 +56,7 @@ public class RunTests
         Assert.Equal(1, UICtlShareData.GetInstance().curSection);
         Assert.Equal("Action", Nodes(Sections)[0].Last());
         Assert.Equal("Half", Nodes(Sections)[1].Last());
-        Assert.Equal(roads + 1, Game.ActiveChildren("EnvDic/RoadName").Count);
+        Assert.Equal(roads + 1, Game.ActiveInPool("RoadName").Count);
 
         Device.Seconds(1.4f);
         Assert.Equal(12f, player.transform.position.z);
@@ -69,16 +67,16 @@ public class RunTests
 
         EnvPropLinkABall next = Near<EnvPropLinkABall>();
         Assert.Equal(82f, next.transform.position.z);
-        Shoot(540);
+        Assert.True(Game.Shoot(540, 1.5f));
         Assert.Equal(2, UICtlShareData.GetInstance().curSection);
     }
 
     static void FifthGoalScenario()
     {
         Menu(0);
-        Start();
+        Assert.True(Game.ToRunScreen(0.6f));
         for (int i = 0; i < 4; i++) Goal();
-        Shoot(540);
+        Assert.True(Game.Shoot(540, 1.5f));
         Assert.Equal("Action", Nodes(Sections)[4].Last());
         Assert.False(Device.IsOpen(UICtlGlobal.MusicFinishPanel));
         Assert.True(Playing("win"));
@@ -91,7 +89,7 @@ public class RunTests
     static void KeeperScenario()
     {
         Menu(1);
-        Start();
+        Assert.True(Game.ToRunScreen(0.6f));
         EnvAiGoalkeeper2 keeper = Near<EnvAiGoalkeeper2>();
         float minX = 0f, maxX = -10f;
         for (int i = 0; i < 210; i++)
@@ -112,7 +110,7 @@ public class RunTests
         Assert.NotEqual("Fail", diver.animator.Triggers.Last());
 
         EnvAiGoalkeeper2 struck = Near<EnvAiGoalkeeper2>();
-        Shoot(460);
+        Assert.True(Game.Shoot(460, 1.5f));
         Assert.Equal("Die", struck.animator.Triggers.Last());
         Assert.InRange(struck.transform.eulerAngles.y, 1f, 10f);
         Assert.Equal(2, UICtlShareData.GetInstance().curSection);
@@ -123,7 +121,7 @@ public class RunTests
     static void MissScenario()
     {
         Menu(1);
-        Start();
+        Assert.True(Game.ToRunScreen(0.6f));
         int halves = Nodes(Sections)[0].Count(name => name == "Half");
         Assert.False(Playing("kick4"));
         Assert.True(Device.Drag(300, 1200));
@@ -141,7 +139,7 @@ public class RunTests
         // An obstacle that stops the ball is a miss too.
         Assert.True(Device.Tap("BtnGroup/BtnRestart"));
         Goal();
-        Shoot(977);
+        Assert.True(Game.Shoot(977, 1.5f));
         Assert.Equal("Die", Props<EnvObstacle2>().First(o => o.transform.position.x > 0).transform.Find("Model").GetComponent<Animator>().Triggers.Last());
         Device.Seconds(1.2f);
         Assert.True(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
@@ -151,10 +149,10 @@ public class RunTests
     static void ReviveScenario()
     {
         Menu(0);
-        Start();
+        Assert.True(Game.ToRunScreen(0.6f));
         Goal();
         Goal();
-        Shoot(300);
+        Assert.True(Game.Shoot(300, 1.5f));
         Device.Seconds(1.2f);
         Assert.Equal("完成度: 40 %", Txt("MusicRebornPanel/Progress/Txt"));
         Assert.NotNull(Device.Find("BtnGroup/BtnReborn"));
@@ -163,11 +161,9 @@ public class RunTests
         Assert.NotNull(Device.Find("BtnGroup/BtnRestart"));
 
         Assert.True(Device.Tap("BtnGroup/BtnReborn"));
-        EnvComCaller.GetCom().OnMessageCall("30");
-        Device.Seconds(1);
+        Game.HostReply("30", 1);
         Assert.True(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
-        EnvComCaller.GetCom().OnMessageCall("31");
-        Device.Frames(1);
+        Game.HostReply("31");
         Assert.False(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
         Assert.Equal(148f, MusicPlayerRun.GetPlayer().transform.position.z);
         Assert.Equal(150f, Near<EnvPropLinkABall>().transform.position.z);
@@ -179,11 +175,11 @@ public class RunTests
     static void RestartScenario()
     {
         Menu(0);
-        Start();
+        Assert.True(Game.ToRunScreen(0.6f));
         Goal();
         for (int restart = 1; restart <= 8; restart++)
         {
-            Shoot(300);
+            Assert.True(Game.Shoot(300, 1.5f));
             Device.Seconds(1.2f);
             Assert.True(Device.Tap("BtnGroup/BtnRestart"));
             Assert.Equal(restart < 8, !Device.IsOpen(UICtlGlobal.MusicRebornPanel));
@@ -197,8 +193,7 @@ public class RunTests
         }
         Device.Seconds(1);
         Assert.True(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
-        EnvComCaller.GetCom().OnMessageCall("61");
-        Device.Frames(1);
+        Game.HostReply("61");
         Assert.False(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
         Goal();
         Assert.Equal(1, UICtlShareData.GetInstance().curSection);
@@ -207,7 +202,7 @@ public class RunTests
     static void FinishScenario()
     {
         string folder = Menu(1);
-        Start();
+        Assert.True(Game.ToRunScreen(0.6f));
         for (int i = 0; i < 5; i++) Goal();
         Assert.True(Device.IsOpen(UICtlGlobal.MusicFinishPanel));
         Assert.Equal("第1关", Txt("MusicFinishPanel/LevelTxt"));
@@ -215,16 +210,15 @@ public class RunTests
         Assert.Equal("0", Txt("MusicFinishPanel/GoldNode/Txt"));
         Assert.Null(Device.Find("MusicFinishPanel/BtnContinue"));
         Device.Seconds(1.1f);
-        Assert.Equal(50, (int)Saved(folder)["gold"]);
+        Assert.Equal(50, (int)Game.SaveFile(folder)["gold"]);
         Device.Seconds(1);
         Assert.Equal("50", Txt("MusicFinishPanel/GoldNode/Txt"));
         Assert.NotNull(Device.Find("MusicFinishPanel/BtnContinue"));
 
         Assert.True(Device.Tap("MusicFinishPanel/BtnDouble"));
         Assert.Null(Device.Find("MusicFinishPanel/BtnDouble"));
-        EnvComCaller.GetCom().OnMessageCall("41");
-        Device.Seconds(1.1f);
-        Assert.Equal(100, (int)Saved(folder)["gold"]);
+        Game.HostReply("41", 1.1f);
+        Assert.Equal(100, (int)Game.SaveFile(folder)["gold"]);
         Assert.Equal("100", Txt("MusicFinishPanel/GoldReward"));
         Assert.Equal("100", Txt("MusicFinishPanel/GoldNode/Txt"));
     }
@@ -232,13 +226,13 @@ public class RunTests
     static void ContinueScenario()
     {
         string folder = Menu(0);
-        Start();
+        Assert.True(Game.ToRunScreen(0.6f));
         for (int i = 0; i < 5; i++) Goal();
         Device.Seconds(2);
         Assert.True(Device.Tap("MusicFinishPanel/BtnContinue"));
         Assert.False(Device.IsOpen(UICtlGlobal.MusicFinishPanel));
-        Assert.Equal(1, (int)Saved(folder)["gameLevel"]);
-        Assert.False((bool)Saved(folder)["rewardMode"]);
+        Assert.Equal(1, (int)Game.SaveFile(folder)["gameLevel"]);
+        Assert.False((bool)Game.SaveFile(folder)["rewardMode"]);
         Assert.Equal("1", Txt("SectionList/LevelLeft/Text"));
         Assert.Equal(12f, MusicPlayerRun.GetPlayer().transform.position.z);
         Assert.NotEmpty(Props<EnvAiGoalkeeper2>());
@@ -250,12 +244,12 @@ public class RunTests
     static void RewardScenario()
     {
         string folder = Menu(2);
-        Start();
+        Assert.True(Game.ToRunScreen(0.6f));
         for (int i = 0; i < 5; i++) Goal();
         Device.Seconds(2);
-        Assert.True((bool)Saved(folder)["rewardMode"]);
+        Assert.True((bool)Game.SaveFile(folder)["rewardMode"]);
         Assert.True(Device.Tap("MusicFinishPanel/BtnContinue"));
-        Assert.Equal(2, (int)Saved(folder)["gameLevel"]);
+        Assert.Equal(2, (int)Game.SaveFile(folder)["gameLevel"]);
         Assert.Null(Device.Find("MusicRunPanel/BtnPause"));
         Assert.Null(Device.Find(Sections));
         Assert.Equal(3, Nodes(Rewards).Count);
@@ -274,21 +268,20 @@ public class RunTests
         Assert.Equal("3", Txt("MusicFinishPanel/GoldReward"));
         Assert.Equal("quintuple", Device.Find("MusicFinishPanel/BtnDouble").GetComponent<Image>().overrideSprite.name);
         Device.Seconds(2.1f);
-        Assert.Equal(53, (int)Saved(folder)["gold"]);
+        Assert.Equal(53, (int)Game.SaveFile(folder)["gold"]);
         Assert.Equal("53", Txt("MusicFinishPanel/GoldNode/Txt"));
-        Assert.False((bool)Saved(folder)["rewardMode"]);
+        Assert.False((bool)Game.SaveFile(folder)["rewardMode"]);
 
         Assert.True(Device.Tap("MusicFinishPanel/BtnDouble"));
-        EnvComCaller.GetCom().OnMessageCall("51");
-        Device.Seconds(1.1f);
-        Assert.Equal(65, (int)Saved(folder)["gold"]);
+        Game.HostReply("51", 1.1f);
+        Assert.Equal(65, (int)Game.SaveFile(folder)["gold"]);
         Assert.Equal("15", Txt("MusicFinishPanel/GoldReward"));
     }
 
     static void PauseScenario()
     {
         Menu(1);
-        Start();
+        Assert.True(Game.ToRunScreen(0.6f));
         Goal();
         Assert.True(Device.Tap("MusicRunPanel/BtnPause"));
         Assert.True(Device.IsOpen(UICtlGlobal.MusicMainPanel));
@@ -310,7 +303,7 @@ public class RunTests
     static void OneShotScenario()
     {
         Menu(0);
-        Start();
+        Assert.True(Game.ToRunScreen(0.6f));
         List<string> kicks = MusicPlayerRun.GetPlayer().Ani.Triggers;
         EnvPropLinkABall ball = Near<EnvPropLinkABall>();
         Assert.True(Device.Drag(540, 1200));
@@ -324,7 +317,7 @@ public class RunTests
         Assert.True(Device.Drag(540, 1200));
         Device.Seconds(1.5f);
         Assert.Equal(1, kicks.Count(name => name == "FootBall"));
-        Shoot(300);
+        Assert.True(Game.Shoot(300, 1.5f));
         Assert.True(Device.Drag(540, 1200));
         Device.Seconds(1);
         Assert.Equal(2, kicks.Count(name => name == "FootBall"));
@@ -338,10 +331,10 @@ public class RunTests
         MusicPlayerData.Instance.rewardMode = true;
         MusicPlayerData.Instance.Save();
         Game.Panel<MusicMainPanel>(UICtlGlobal.MusicMainPanel).ShowIt();
-        Start();
+        Assert.True(Game.ToRunScreen(0.6f));
         for (int stage = 0; stage < 3; stage++)
         {
-            Shoot(300);
+            Assert.True(Game.Shoot(300, 1.5f));
             Assert.Equal("Action", Nodes(Rewards)[stage].Last());
             Device.Seconds(2.1f);
             Assert.False(UICtlShareData.GetInstance().rebornPanelDelay);
@@ -365,25 +358,10 @@ public class RunTests
         return folder;
     }
 
-    /// <summary>The menu's start, the ready delay, the run's start.</summary>
-    static void Start()
-    {
-        Assert.True(Device.Tap("MusicMainPanel/BtnStart"));
-        Device.Seconds(0.6f);
-        Assert.True(Device.Tap("MusicRunPanel/BtnStart"));
-    }
-
-    /// <summary>A drag and release, then time for the kick and the ball's flight to end.</summary>
-    static void Shoot(float x)
-    {
-        Assert.True(Device.Drag(x, 1200));
-        Device.Seconds(1.5f);
-    }
-
     /// <summary>A straight shot, then the 2 s until the player moves on (or the level finishes).</summary>
     static void Goal()
     {
-        Shoot(540);
+        Assert.True(Game.Shoot(540, 1.5f));
         Device.Seconds(2.1f);
     }
 
@@ -391,11 +369,10 @@ public class RunTests
     static List<T> Props<T>() where T : Component
     {
         var props = new List<T>();
-        Transform parent = GameObject.Find("EnvDic/PropName").transform;
-        for (int i = 0; i < parent.childCount; i++)
+        foreach (Transform child in Game.ActiveInPool("PropName"))
         {
-            T prop = parent.GetChild(i).GetComponent<T>();
-            if (prop != null && prop.gameObject.activeSelf) props.Add(prop);
+            T prop = child.GetComponent<T>();
+            if (prop != null) props.Add(prop);
         }
         return props;
     }
@@ -427,12 +404,7 @@ public class RunTests
 
     static bool Playing(string clip)
     {
-        Transform audio = Device.Find("Audio_" + clip);
-        return audio != null && audio.GetComponent<AudioSource>().isPlaying;
-    }
-
-    static JsonData Saved(string folder)
-    {
-        return JsonMapper.ToObject(File.ReadAllText(Path.Combine(folder, "MusicPlayerData.json")));
+        AudioSource audio = Game.Sound(clip);
+        return audio != null && audio.isPlaying;
     }
 }

@@ -15,24 +15,24 @@ public class ShopTests
 
     static void OpenScenario()
     {
-        Menu.StartIn(Menu.SavedFolder("{\"gold\":150}"));
+        Game.StartIn(Game.SavedFolder("{\"gold\":150}"));
         Device.Tap("MusicMainPanel/BtnShop");
         Assert.True(Device.IsOpen(UICtlGlobal.MusicShopPanel));
         Assert.Equal("150", Shop.Gold());
 
-        Assert.Equal(new[] { "Image" }, Menu.ActiveChildren("Node/BtnRole"));
+        Assert.Equal(new[] { "Image" }, Game.ActiveChildren("Node/BtnRole"));
         Assert.Equal(new[] { "role0", "role1", "role2" }, Shop.Tiles("upImg"));
         Assert.Equal(new[] { "0", "100", "500" }, Shop.Tiles("price"));
         Assert.Equal(new[] { "open", "lock", "lock" }, Shop.Tiles("lock"));
-        Assert.Equal(new[] { "Role0" }, Menu.ActiveChildren("ShowView/ViewNode"));
+        Assert.Equal(new[] { "Role0" }, Game.ActiveChildren("ShowView/ViewNode"));
 
         Device.Tap("Node/BtnProp");
-        Assert.Empty(Menu.ActiveChildren("Node/BtnRole"));
-        Assert.Equal(new[] { "Image" }, Menu.ActiveChildren("Node/BtnProp"));
+        Assert.Empty(Game.ActiveChildren("Node/BtnRole"));
+        Assert.Equal(new[] { "Image" }, Game.ActiveChildren("Node/BtnProp"));
         Assert.Equal(new[] { "assist0", "assist1", "assist2" }, Shop.Tiles("upImg"));
-        Assert.Equal(new[] { "Assist0" }, Menu.ActiveChildren("ShowView/ViewNode"));
+        Assert.Equal(new[] { "Assist0" }, Game.ActiveChildren("ShowView/ViewNode"));
         Shop.TapTile(2);
-        Assert.Equal(new[] { "Assist2" }, Menu.ActiveChildren("ShowView/ViewNode"));
+        Assert.Equal(new[] { "Assist2" }, Game.ActiveChildren("ShowView/ViewNode"));
 
         Device.Tap("MusicShopPanel/BtnClose");
         Assert.Equal(new[] { UICtlGlobal.MusicMainPanel }, Menu.OpenPanelNames());
@@ -47,15 +47,15 @@ public class ShopTests
 
     static void BuyScenario()
     {
-        string folder = Menu.SavedFolder("{\"gold\":100}");
+        string folder = Game.SavedFolder("{\"gold\":100}");
         Menu.Keep("bought", folder);
-        Menu.StartIn(folder);
+        Game.StartIn(folder);
         Assert.Equal("Action", Menu.LastTrigger("MusicMainPanel/BtnShop"));
         Device.Tap("MusicMainPanel/BtnShop");
 
         Shop.TapTile(1);
-        Assert.Equal(new[] { "Role1" }, Menu.ActiveChildren("ShowView/ViewNode"));
-        Assert.Empty(Menu.ActiveChildren("Node/BtnGroup/BtnBuy"));
+        Assert.Equal(new[] { "Role1" }, Game.ActiveChildren("ShowView/ViewNode"));
+        Assert.Empty(Game.ActiveChildren("Node/BtnGroup/BtnBuy"));
         Assert.Equal("Player0", Shop.Player());
 
         Device.Tap("Node/BtnGroup/BtnBuy");
@@ -69,7 +69,7 @@ public class ShopTests
 
     static void RestartAfterBuyingScenario()
     {
-        Menu.StartIn(Menu.Kept("bought"));
+        Game.StartIn(Menu.Kept("bought"));
         Assert.Equal("Player1", Shop.Player());
         Device.Tap("MusicMainPanel/BtnShop");
         Assert.Equal("0", Shop.Gold());
@@ -81,14 +81,14 @@ public class ShopTests
 
     static void RefuseScenario()
     {
-        Menu.StartIn(Menu.SavedFolder("{\"gold\":150}"));
+        Game.StartIn(Game.SavedFolder("{\"gold\":150}"));
         Device.Tap("MusicMainPanel/BtnShop");
 
         Shop.TapTile(2);
-        Assert.Equal(new[] { "Image" }, Menu.ActiveChildren("Node/BtnGroup/BtnBuy"));
+        Assert.Equal(new[] { "Image" }, Game.ActiveChildren("Node/BtnGroup/BtnBuy"));
         Device.Tap("Node/BtnGroup/BtnBuy");
         Assert.Equal("150", Shop.Gold());
-        Assert.Equal("150", Menu.Saved("gold"));
+        Assert.Equal("150", Game.Saved("gold"));
         Assert.DoesNotContain(2, MusicPlayerData.Instance.ownRoles);
         Assert.Equal(new[] { "open", "lock", "lock" }, Shop.Tiles("lock"));
         Assert.Equal("Player0", Shop.Player());
@@ -104,19 +104,19 @@ public class ShopTests
 
     static void AssistScenario()
     {
-        Menu.StartIn(Menu.SavedFolder("{\"ownAssists\":[0,1]}"));
+        Game.StartIn(Game.SavedFolder("{\"ownAssists\":[0,1]}"));
         int lines = EnvSection.GetProp_PRS("9000").Count;
         Assert.True(lines > 0);
         Device.Tap("MusicMainPanel/BtnShop");
         Device.Tap("Node/BtnProp");
 
         Shop.TapTile(1);
-        Assert.Equal("1", Menu.Saved("selectAssist"));
+        Assert.Equal("1", Game.Saved("selectAssist"));
         Assert.Empty(EnvSection.GetProp_PRS("9000"));
         Assert.Equal(lines, EnvSection.GetProp_PRS("9002").Count);
 
         Shop.TapTile(2);
-        Assert.Equal("1", Menu.Saved("selectAssist"));
+        Assert.Equal("1", Game.Saved("selectAssist"));
         Assert.Empty(EnvSection.GetProp_PRS("9003"));
     }
 
@@ -128,13 +128,13 @@ public class ShopTests
         Game.StartToMenu();
         Device.Tap("MusicMainPanel/BtnShop");
         Assert.True(Device.Tap("Node/BtnGroup/BtnAd"));
-        Menu.Reply("20");
+        Game.HostReply("20");
         Assert.Equal("0", Shop.Gold());
         Assert.Equal("Idle", Menu.LastTrigger("MusicMainPanel/BtnShop"));
 
-        Menu.Reply("21");
+        Game.HostReply("21");
         Assert.Equal(UICtlGlobal.RewardAdGold.ToString(), Shop.Gold());
-        Assert.Equal(UICtlGlobal.RewardAdGold.ToString(), Menu.Saved("gold"));
+        Assert.Equal(UICtlGlobal.RewardAdGold.ToString(), Game.Saved("gold"));
         Assert.Equal("Action", Menu.LastTrigger("MusicMainPanel/BtnShop"));
     }
 }

@@ -15,8 +15,8 @@ public class StartTests
         Assert.Equal(new[] { "MusicFirstPanel", "MusicLoadingPanel", "MusicMainPanel" }, opened);
         Assert.NotNull(MusicPlayerRun.GetPlayer());
         Assert.NotNull(MusicCamera.GetCamera());
-        Assert.Equal(3, Game.ActiveChildren("EnvDic/RoadName").Count);
-        AudioSource music = Device.Find("Audio_bgm").GetComponent<AudioSource>();
+        Assert.Equal(3, Game.ActiveInPool("RoadName").Count);
+        AudioSource music = Game.Sound("bgm");
         Assert.True(music.isPlaying && music.loop);
     }
 }

@@ -40,27 +40,14 @@ public class TrackTests
         public void OnTaskCurrent(int value) { Calls.Add("current " + value); }
     }
 
-    static List<Transform> Active(string pool)
-    {
-        var list = new List<Transform>();
-        Transform parent = GameObject.Find("EnvDic/" + pool).transform;
-        for (int i = 0; i < parent.childCount; i++)
-        {
-            if (parent.GetChild(i).gameObject.activeSelf) list.Add(parent.GetChild(i));
-        }
-        return list;
-    }
-
-    static List<Vector3> Roads() { return Active("RoadName").Select(t => t.position).OrderBy(p => p.y).ThenBy(p => p.x).ThenBy(p => p.z).ToList(); }
-
-    static List<Transform> Props(string id) { return Active("PropName").Where(t => t.name == id).ToList(); }
+    static List<Vector3> Roads() { return Game.ActiveInPool("RoadName").Select(t => t.position).OrderBy(p => p.y).ThenBy(p => p.x).ThenBy(p => p.z).ToList(); }
 
     static Vector3 V(float x, float y, float z) { return new Vector3(x, y, z); }
 
     /// <summary>Which unit a road along z was built from, told by its keeper: "1" unit 101, "2" unit 102, "" none (103).</summary>
     static string UnitOn(float roadZ)
     {
-        Transform keeper = Props("2030").FirstOrDefault(t => t.position.z >= roadZ && t.position.z < roadZ + 68);
+        Transform keeper = Game.ActiveInPool("PropName", "2030").FirstOrDefault(t => t.position.z >= roadZ && t.position.z < roadZ + 68);
         return keeper == null ? "" : keeper.GetComponent<EnvNodeBase>().BaseData;
     }
 
@@ -76,7 +63,7 @@ public class TrackTests
     /// <summary>Points Application.dataPath at a temporary copy of the output's tables, as the table tools write there.</summary>
     static void TablesInTempCopy()
     {
-        string root = Path.Combine(Path.GetTempPath(), "MusicRunTests", Path.GetRandomFileName());
+        string root = Game.TempFolder();
         string tables = Path.Combine(root, "Resources", "Data", "Json");
         Directory.CreateDirectory(tables);
         foreach (string file in Directory.GetFiles(Path.Combine(System.AppContext.BaseDirectory, "Resources", "Data", "Json")))
@@ -104,16 +91,13 @@ public class TrackTests
         Game.StartToMenu();
         // Level 0 is unit 103 on three roads: the road, its props, and its coin group placed by the group's matrix.
         Assert.Equal(new[] { V(0, 0, 0), V(0, 0, 68), V(0, 0, 136) }, Roads());
-        Assert.Equal(new[] { 14f, 82f, 150f }, Props("2005").Select(t => t.position.z).OrderBy(z => z));
-        Assert.Equal(new[] { 20f, 24f, 28f, 88f, 92f, 96f, 156f, 160f, 164f }, Props("2050").Select(t => t.position.z).OrderBy(z => z));
-        Assert.All(Props("2050"), t => Assert.Equal(0.3f, t.position.y, 3));
+        Assert.Equal(new[] { 14f, 82f, 150f }, Game.ActiveInPool("PropName", "2005").Select(t => t.position.z).OrderBy(z => z));
+        Assert.Equal(new[] { 20f, 24f, 28f, 88f, 92f, 96f, 156f, 160f, 164f }, Game.ActiveInPool("PropName", "2050").Select(t => t.position.z).OrderBy(z => z));
+        Assert.All(Game.ActiveInPool("PropName", "2050"), t => Assert.Equal(0.3f, t.position.y, 3));
 
-        Device.Tap("MusicMainPanel/BtnStart");
-        Device.Seconds(1);
-        Device.Tap("MusicRunPanel/BtnStart");
+        Game.ToRunScreen();
         // A goal on the guide level's straight shot lays the fourth road.
-        Device.Drag(540, 1200);
-        Device.Seconds(3);
+        Game.Shoot(540, 3);
         Assert.Equal(V(0, 0, 204), Roads().Last());
 
         // The player's prop centre enters the second road's trigger.
@@ -135,12 +119,12 @@ public class TrackTests
         // The coins of the two recycled roads have no ground below any more; a coin off the road neither.
         Transform off = EnvSection.CreateProp("2051", V(500, 0, 300));
         Device.Seconds(0.5f);
-        Assert.Equal(new[] { 156f, 160f, 164f }, Props("2050").Select(t => t.position.z).Where(z => z < 200).OrderBy(z => z));
+        Assert.Equal(new[] { 156f, 160f, 164f }, Game.ActiveInPool("PropName", "2050").Select(t => t.position.z).Where(z => z < 200).OrderBy(z => z));
         Assert.False(off.gameObject.activeSelf);
 
         EnvSection.HideIt();
-        Assert.Empty(Active("RoadName"));
-        Assert.Empty(Active("PropName"));
+        Assert.Empty(Game.ActiveInPool("RoadName"));
+        Assert.Empty(Game.ActiveInPool("PropName"));
     }
 
     [Fact]
@@ -152,8 +136,8 @@ public class TrackTests
         MusicPlayerRunController player = MusicPlayerRun.GetPlayer();
         // Level 3 belongs to mode 1: EnvRoadAss / EnvUnitAss (unit 201 on road 1002, with a real-world prop).
         EnvSection.ShowIt(player, 3);
-        Assert.Equal(new[] { "1002", "1002", "1002" }, Active("RoadName").Select(t => t.name));
-        Assert.Equal(3, Props("2061").Count);
+        Assert.Equal(new[] { "1002", "1002", "1002" }, Game.ActiveInPool("RoadName").Select(t => t.name));
+        Assert.Equal(3, Game.ActiveInPool("PropName", "2061").Count);
 
         // Level 2 is "1|4|2": road 1 (unit 101), road 4 (101), then road 4's chain "1|2*3" loops: 101, X, 101,
         // X... BreakCycle lets the step in hand end (X), then road 2 (102, 101), then road 4 (101) and its chain again.
@@ -260,7 +244,7 @@ public class TrackTests
 
         // Recycling while in space goes to the space stretch's logic.
         int spaceProps = Tracked(SpaceSectionLogic.Instance);
-        EnvSection.PropRecycleLogic_GameObject(Props("2005").First(t => t.position.y > 999).gameObject);
+        EnvSection.PropRecycleLogic_GameObject(Game.ActiveInPool("PropName", "2005").First(t => t.position.y > 999).gameObject);
         Assert.Equal(spaceProps - 1, Tracked(SpaceSectionLogic.Instance));
 
         // A transfer from space goes on to the subway stretch.
@@ -269,11 +253,11 @@ public class TrackTests
         Assert.Equal("SpaceStart 2000 20000", subject.Calls.Last());
         Assert.Equal(4, Roads().Count(p => p.y == 2000));
         int subwayProps = Tracked(SubwaySectionLogic.Instance);
-        EnvSection.PropRecycleLogic_GameObject(Props("2005").First(t => t.position.y > 1999).gameObject);
+        EnvSection.PropRecycleLogic_GameObject(Game.ActiveInPool("PropName", "2005").First(t => t.position.y > 1999).gameObject);
         Assert.Equal(subwayProps - 1, Tracked(SubwaySectionLogic.Instance));
 
         // The subway road's real-world prop brings the subject back to where it left the real world.
-        player.position = Props("2061").First(t => t.position.y > 1999).position;
+        player.position = Game.ActiveInPool("PropName", "2061").First(t => t.position.y > 1999).position;
         Device.Frames(10);
         Assert.Equal(new[] { "RealStart 12", "RealEnd 12" }, subject.Calls.Where(c => c.StartsWith("Real")));
         Assert.Equal(new[] { V(0, 0, 0), V(0, 0, 68), V(0, 0, 136) }, Roads());
@@ -296,14 +280,14 @@ public class TrackTests
         // The two oldest roads stay; three new ones run from the branch point, turned as it is.
         EnvSection.SelectRightSide(at);
         Assert.Equal(new[] { V(0, 0, 0), V(0, 0, 68), V(0, 0, 100), V(68, 0, 100), V(136, 0, 100) }, Roads());
-        Assert.All(Active("RoadName").Where(t => t.position.x > 0), t => Assert.Equal(90f, t.eulerAngles.y, 3));
+        Assert.All(Game.ActiveInPool("RoadName").Where(t => t.position.x > 0), t => Assert.Equal(90f, t.eulerAngles.y, 3));
 
         // A custom branch takes a fixed level (20000 and up): 20001 is "1|2", units 101, 102, 101.
         EnvSection.SelectCustomSide(at, "19999");
-        Assert.Empty(Props("2030"));
+        Assert.Empty(Game.ActiveInPool("PropName", "2030"));
         EnvSection.SelectCustomSide(at, "20001");
         Assert.Equal(5, Roads().Count);
-        List<Transform> keepers = Props("2030").OrderBy(k => k.position.x).ToList();
+        List<Transform> keepers = Game.ActiveInPool("PropName", "2030").OrderBy(k => k.position.x).ToList();
         Assert.Equal(new[] { "1", "2", "1" }, keepers.Select(k => k.GetComponent<EnvNodeBase>().BaseData));
         Assert.Equal(new[] { 34.5f, 102.5f, 170.5f }, keepers.Select(k => (float)System.Math.Round(k.position.x, 3)));
 
@@ -311,10 +295,10 @@ public class TrackTests
         var subject = new Subject();
         EnvSection.ShowIt(subject, 3);
         EnvSection.StealthSection(V(0, 0, 50), V(0, 90, 0), "1101");
-        Assert.Empty(Props("2051"));
+        Assert.Empty(Game.ActiveInPool("PropName", "2051"));
         subject.State = 1 << 6;
         EnvSection.StealthSection(V(0, 0, 50), V(0, 90, 0), "1101");
-        Assert.Equal(new[] { 0f, 4f, 8f }, Props("2051").Select(t => (float)System.Math.Round(t.position.x, 3)).OrderBy(v => v));
+        Assert.Equal(new[] { 0f, 4f, 8f }, Game.ActiveInPool("PropName", "2051").Select(t => (float)System.Math.Round(t.position.x, 3)).OrderBy(v => v));
     }
 
     [Fact]
@@ -433,11 +417,11 @@ public class TrackTests
     static void LightmapScenario()
     {
         Game.StartToMenu();
-        MeshRenderer mesh = Active("RoadName")[0].Find("RoadMesh/Road_1001").GetComponent<MeshRenderer>();
+        MeshRenderer mesh = Game.ActiveInPool("RoadName")[0].Find("RoadMesh/Road_1001").GetComponent<MeshRenderer>();
         Assert.Equal(0, mesh.lightmapIndex);
         Assert.Equal(new Vector4(0.5f, 0.5f, 0, 0), mesh.lightmapScaleOffset);
         EnvSection.ShowIt(MusicPlayerRun.GetPlayer(), 3);
-        mesh = Active("RoadName")[0].Find("RoadMesh/Road_1002").GetComponent<MeshRenderer>();
+        mesh = Game.ActiveInPool("RoadName")[0].Find("RoadMesh/Road_1002").GetComponent<MeshRenderer>();
         Assert.Equal(new Vector4(0.5f, 0.5f, 0.5f, 0), mesh.lightmapScaleOffset);
     }
 
@@ -539,8 +523,8 @@ public class TrackTests
     static void IdRangeScenario()
     {
         Game.StartToMenu();
-        Assert.All(Active("RoadName"), t => Assert.True(t.name.CompareTo(EnvSectionGlobalData.RoadMaxId) < 0));
-        Assert.All(Active("PropName"), t => Assert.True(t.name.CompareTo(EnvSectionGlobalData.RoadMaxId) > 0));
+        Assert.All(Game.ActiveInPool("RoadName"), t => Assert.True(t.name.CompareTo(EnvSectionGlobalData.RoadMaxId) < 0));
+        Assert.All(Game.ActiveInPool("PropName"), t => Assert.True(t.name.CompareTo(EnvSectionGlobalData.RoadMaxId) > 0));
         // New table ids are taken per range: the next road below 1999, the next prop below 2999.
         Dictionary<string, EnvUnitPathData> paths = EnvSectionData.LoadJson_UnitPath();
         EnvSectionData.AddJson(ref paths, 0);

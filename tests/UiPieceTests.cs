@@ -12,11 +12,6 @@ using Xunit;
 /// </summary>
 public class UiPieceTests
 {
-    static void AssertNear(Vector3 expected, Vector3 actual)
-    {
-        Assert.True(Vector3.Distance(expected, actual) < 0.001f, "expected " + expected + ", was " + actual);
-    }
-
     [Fact]
     public void TweensCountMoveAndFadeInAPanel() => Fresh.Run(TweenScenario);
 
@@ -41,7 +36,7 @@ public class UiPieceTests
             if (int.Parse(gold.text) != counted[counted.Count - 1]) counted.Add(int.Parse(gold.text));
             if (i == 59)
             {
-                AssertNear(new Vector3(150, 0, 0), move.value);
+                Game.AssertNear(new Vector3(150, 0, 0), move.value, 0.001f);
                 Assert.Equal(0, fade.value, 3);
                 Assert.False(sound.GetComponent<AudioSource>().enabled);
             }
@@ -51,7 +46,7 @@ public class UiPieceTests
         Assert.True(counted.Count > 10);
         for (int i = 1; i < counted.Count; i++) Assert.True(counted[i] > counted[i - 1]);
         Assert.False(panel.transform.Find("GoldNode/Txt").GetComponent<UITweenNumberCounter>().enabled);
-        AssertNear(new Vector3(300, 0, 0), move.value);
+        Game.AssertNear(new Vector3(300, 0, 0), move.value, 0.001f);
         Assert.False(move.enabled);
 
         UITweenVolume.Begin(sound, 0.5f, 1);
@@ -75,7 +70,7 @@ public class UiPieceTests
         UITweenSpeedMove move = UITweenSpeedMove.Begin(mover, new Vector3(5, 0, 0), 100);
         Assert.False(move.enabled);
         Device.Frames(2);
-        AssertNear(new Vector3(5, 0, 0), mover.transform.localPosition);
+        Game.AssertNear(new Vector3(5, 0, 0), mover.transform.localPosition, 0.001f);
         Assert.Equal("42", go.GetComponent<Text>().text);
     }
 
@@ -106,23 +101,23 @@ public class UiPieceTests
         Assert.Equal(new[] { 0 }, picks.Ids);
 
         targets.ForEach(target => target.Right());
-        AssertNear(slots[3], targets[2].transform.localPosition);
-        AssertNear(slots[0], targets[0].transform.localPosition);
+        Game.AssertNear(slots[3], targets[2].transform.localPosition, 0.001f);
+        Game.AssertNear(slots[0], targets[0].transform.localPosition, 0.001f);
         Device.Seconds(1.1f);
         for (int i = 0; i < slots.Count; i++)
         {
             int slot = (i + 1) % slots.Count;
-            AssertNear(slots[slot], targets[i].transform.localPosition);
-            AssertNear(slot == 0 ? ScrollSelectGlobalData.ScaleMax : ScrollSelectGlobalData.ScaleMin, targets[i].transform.localScale);
+            Game.AssertNear(slots[slot], targets[i].transform.localPosition, 0.001f);
+            Game.AssertNear(slot == 0 ? ScrollSelectGlobalData.ScaleMax : ScrollSelectGlobalData.ScaleMin, targets[i].transform.localScale, 0.001f);
         }
 
         targets.ForEach(target => target.Left());
         targets.ForEach(target => target.Left());
         Device.Seconds(1.1f);
         Assert.Equal(new[] { 0, 4, 0, 1 }, picks.Ids);
-        AssertNear(slots[0], targets[1].transform.localPosition);
-        AssertNear(ScrollSelectGlobalData.ScaleMax, targets[1].transform.localScale);
-        AssertNear(slots[4], targets[0].transform.localPosition);
+        Game.AssertNear(slots[0], targets[1].transform.localPosition, 0.001f);
+        Game.AssertNear(ScrollSelectGlobalData.ScaleMax, targets[1].transform.localScale, 0.001f);
+        Game.AssertNear(slots[4], targets[0].transform.localPosition, 0.001f);
     }
 
     class CullingLog : MonoBehaviour
