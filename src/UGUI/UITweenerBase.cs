@@ -72,9 +72,9 @@ namespace UGUI
             {
                 comp = go.AddComponent<T>();
             }
-            comp.mFactor = 0f;
+            comp.ResetToBeginning();
             comp.duration = duration;
-            comp.enabled = true;
+            comp.Play();
             return comp;
         }
 
