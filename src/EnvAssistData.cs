@@ -405,7 +405,7 @@ public static class EnvAssistData
 		idData.MarkDegree = "0";
 		idData.MarkSpeed = "0";
 		curGp.Data.Data.Add(idData);
-		// GroupDes is left null for a new group.
+		curGp.Data.GroupDes = string.Empty;
 		idm.Add(curGp.ID, curGp.Data);
 	}
 	#endregion

@@ -159,6 +159,7 @@ public class MusicRunPanel : UIBase, ISectionList, IShootBall, IRewardList
         // Shared run state is reset on every show, before the platform is told the run screen
         // opened.
         UICtlShareData.GetInstance().Init();
+        _shootBallState = 0;
 
         /*Android通讯*/
         SystemAndroidCaller.Instance.MessageNotification("1");
@@ -281,6 +282,10 @@ public class MusicRunPanel : UIBase, ISectionList, IShootBall, IRewardList
                 UICtlShareData.GetInstance().rebornPanelDelay = false;
                 EnvSectionAssist.GameFailureDelay();
             }
+        }
+        else
+        {
+            _rebornDelayTime = 0;
         }
 
 		/*值跟随*/

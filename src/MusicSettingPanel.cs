@@ -67,11 +67,13 @@ public class MusicSettingPanel : UIBase
             {
                 MusicPlayerData.Instance.music = 1;
                 UIManagerCtl.Instance.UseMusic(MusicPlayerData.Instance.music);
+                UIManagerCtl.Instance.PlayMusic("bgm");
             }
             else
             {
                 MusicPlayerData.Instance.music = 0;
                 UIManagerCtl.Instance.UseMusic(MusicPlayerData.Instance.music);
+                UIManagerCtl.Instance.StopMusic();
             }
             MusicSet(MusicPlayerData.Instance.music);
             MusicPlayerData.Instance.Save();

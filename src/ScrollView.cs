@@ -153,9 +153,9 @@ public class ScrollView : MonoBehaviour {
                     }
 
 
-                    // The first entry is selected by default. The buy button is hidden afterwards,
-                    // even if that entry is still locked, until the player taps an entry.
-                    SelectIt(selectState, 0);
+                    // The worn role is selected. The buy button is hidden afterwards until the
+                    // player taps an entry.
+                    SelectIt(selectState, MusicPlayerData.Instance.selectRole);
 
                     _btnBuy.SetState_Hide();
                 }
@@ -196,7 +196,7 @@ public class ScrollView : MonoBehaviour {
                         }
                     }
 
-                    SelectIt(selectState, 0);
+                    SelectIt(selectState, MusicPlayerData.Instance.selectAssist);
 
                     _btnBuy.SetState_Hide();
                 }

@@ -160,6 +160,9 @@ public class MenuTests
         Assert.Equal(new[] { "Off" }, Game.ActiveChildren("MusicSettingPanel/BtnAudio"));
         Assert.Equal("0", Game.Saved("music"));
         Assert.Equal("0", Game.Saved("audio"));
+        Assert.False(Game.Sound("bgm").isPlaying);
+        Device.Tap("MusicSettingPanel/BtnMusic");
+        Assert.True(Game.Sound("bgm").isPlaying);
         Device.Tap("MusicSettingPanel/BtnClose");
         Assert.False(Device.IsOpen(UICtlGlobal.MusicSettingPanel));
 

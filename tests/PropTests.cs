@@ -393,9 +393,11 @@ public class PropTests
         Assert.Equal(90, follower.transform.eulerAngles.y, 2);
         Game.AssertNear(new Vector3(40 - 20 - Mathf.Sqrt(200), 0, 0), generated.transform.position, 0.01f);
 
+        // The follower at z 10 stays there on a new path whose creator stands at z 7 (path z 3).
+        creator.transform.position = new Vector3(0, 0, 7);
         creator.bezierPath = new BezierPath(new[] { Vector3.zero, new Vector3(0, 0, 6) }, false, PathSpace.xyz);
         Device.Frames(1);
-        Assert.Equal(6, follower.transform.position.z, 2);
+        Assert.InRange(follower.transform.position.z, 10f, 10.2f);
         placer.TriggerUpdate();
         Assert.Equal(2, placer.holder.transform.childCount);
     }

@@ -121,11 +121,18 @@ public class RunTests
     static void MissScenario()
     {
         Menu(1);
+        // A miss left for the menu half way through the delay: the miss after it waits the whole delay.
         Assert.True(Game.ToRunScreen(0.6f));
-        int halves = Nodes(Sections)[0].Count(name => name == "Half");
         Assert.False(Playing("kick4"));
         Assert.True(Device.Drag(300, 1200));
         int frames = 0;
+        while (!UICtlShareData.GetInstance().rebornPanelDelay && frames++ < 120) Device.Frames(1);
+        Device.Frames(36);
+        Assert.True(Device.Tap("MusicRunPanel/BtnPause"));
+        Assert.True(Game.ToRunScreen(0.6f));
+        int halves = Nodes(Sections)[0].Count(name => name == "Half");
+        Assert.True(Device.Drag(300, 1200));
+        frames = 0;
         while (!UICtlShareData.GetInstance().rebornPanelDelay && frames++ < 120) Device.Frames(1);
         Assert.True(Playing("kick4"));
         Assert.Equal(halves + 1, Nodes(Sections)[0].Count(name => name == "Half"));

@@ -74,6 +74,9 @@ public class ShopTests
         Device.Tap("MusicMainPanel/BtnShop");
         Assert.Equal("0", Shop.Gold());
         Assert.Equal(new[] { "open", "open", "lock" }, Shop.Tiles("lock"));
+        // Opening the shop keeps the worn role.
+        Assert.Equal("1", Game.Saved("selectRole"));
+        Assert.Equal("Player1", Shop.Player());
     }
 
     [Fact]
@@ -118,6 +121,11 @@ public class ShopTests
         Shop.TapTile(2);
         Assert.Equal("1", Game.Saved("selectAssist"));
         Assert.Empty(EnvSection.GetProp_PRS("9003"));
+
+        // Switching tabs keeps the worn assist.
+        Device.Tap("Node/BtnRole");
+        Device.Tap("Node/BtnProp");
+        Assert.Equal("1", Game.Saved("selectAssist"));
     }
 
     [Fact]

@@ -482,7 +482,6 @@ public class TrackTests
         EnvAssistData.AddJson_NewID(ref waypoints, "2");
         Assert.Equal(2, waypoints["0"].Data.Count);
         Assert.Equal("0*0*0", waypoints["2"].Data[0].GrammarPos);
-        waypoints["2"].GroupDes = "new";
         Dictionary<string, LightMapList> lightMap = EnvAssistData.LoadJson_LightMap();
         lightMap["RoadMesh"].lstLightMapData[0].lightMapOffset = "1|1|0.25|0";
         Dictionary<string, EnvUnitPathData> paths = EnvSectionData.LoadJson_UnitPath();

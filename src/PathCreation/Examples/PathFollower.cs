@@ -35,7 +35,7 @@ namespace PathCreation.Examples
         // is as close as possible to its position on the old path
         void OnPathChanged()
         {
-            distanceTravelled = pathCreator.path.GetClosestDistanceAlongPath(transform.position);
+            distanceTravelled = pathCreator.path.GetClosestDistanceAlongPath(transform.position - pathCreator.transform.position);
         }
     }
 }
