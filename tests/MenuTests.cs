@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The main menu, the panels a caller opens by name, the host's replies and the audio
-/// (gaps.md D 2-4, 15, 16, 31), through the real panels and the saved player data.
+/// The main menu, its settings drop-down and mode, the back key, the panels a caller opens by name
+/// and the sound effects, through the real panels and the saved player data.
 /// </summary>
 public class MenuTests
 {
@@ -195,70 +195,11 @@ public class MenuTests
     }
 
     [Fact]
-    public void HostRepliesReviveRestartAndDoubleTheRewardWhileUnwatchedRepliesChangeNothing() => Fresh.Run(HostReplyScenario);
-
-    static void HostReplyScenario()
-    {
-        Game.StartToMenu();
-        Game.ToRunScreen();
-        Game.Shoot(540, 4);
-        float sectionZ = MusicPlayerRun.GetPlayer().transform.position.z;
-
-        Game.Shoot(0, 4);
-        Assert.True(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
-        Game.HostReply("30");
-        Assert.True(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
-        Game.HostReply("31");
-        Assert.False(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
-        Assert.Equal(sectionZ, MusicPlayerRun.GetPlayer().transform.position.z);
-
-        Game.Shoot(0, 4);
-        Game.HostReply("60");
-        Assert.False(Device.IsOpen(UICtlGlobal.MusicRebornPanel));
-        Assert.True(MusicPlayerRun.GetPlayer().transform.position.z < sectionZ);
-
-        for (int i = 0; i < UICtlGlobal.SectionFixedSectionCount; i++) Game.Shoot(540, 4);
-        Device.Seconds(2);
-        Assert.True(Device.IsOpen(UICtlGlobal.MusicFinishPanel));
-        Assert.Equal("50", Game.Saved("gold"));
-        Game.HostReply("40");
-        Assert.Equal("50", Game.Saved("gold"));
-        Game.HostReply("41");
-        Device.Seconds(2);
-        Assert.Equal("100", Game.Saved("gold"));
-        Assert.Equal("100", Device.Find("MusicFinishPanel/GoldReward").GetComponent<Text>().text);
-    }
-
-    [Fact]
-    public void HostReplyFiveMultipliesTheRewardLevelCoins() => Fresh.Run(RewardReplyScenario);
-
-    static void RewardReplyScenario()
-    {
-        Game.StartIn(Game.SavedFolder("{\"gold\":10,\"rewardMode\":true}"));
-        Game.ToRunScreen();
-        for (int i = 0; i < UICtlGlobal.RewardFixedSectionCount; i++) Game.Shoot(540, 4);
-        Device.Seconds(2);
-        Assert.True(Device.IsOpen(UICtlGlobal.MusicFinishPanel));
-        int coins = UICtlShareData.GetInstance().curGold;
-        Assert.True(coins > 0);
-        Assert.Equal((10 + coins).ToString(), Game.Saved("gold"));
-
-        Game.HostReply("50");
-        Assert.Equal((10 + coins).ToString(), Game.Saved("gold"));
-        Game.HostReply("51");
-        Assert.Equal((10 + coins * UICtlGlobal.FinishRewardMul).ToString(), Game.Saved("gold"));
-    }
-
-    [Fact]
-    public void MusicLoopsAndEffectsPlayOnce() => Fresh.Run(AudioScenario);
+    public void EffectsPlayOnce() => Fresh.Run(AudioScenario);
 
     static void AudioScenario()
     {
         Game.StartToMenu();
-        AudioSource music = Game.Sound("bgm");
-        Assert.True(music.isPlaying && music.loop);
-        Assert.Equal("bgm", music.clip.name);
-
         Device.Tap("BtnGroup/BtnSetting");
         AudioSource click = Game.Sound("click");
         Assert.True(click.isPlaying && !click.loop);

@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Props, obstacles, AI, physics props and paths on the track (gaps.md jobs 25-29). The player only
-/// moves in section steps, so most props are placed near it with EnvSection.CreateProp, as a thief
-/// or the goal ring is placed in play.
+/// Props, obstacles, AI, physics props and paths on the track. The player only moves in section
+/// steps, so most props are placed near it with EnvSection.CreateProp, as a thief or the goal ring
+/// is placed in play.
 /// </summary>
 public class PropTests
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The run (gaps.md D 7-14), each started from the main menu's BtnStart and played by drags on the
+/// The run, each started from the main menu's BtnStart and played by drags on the
 /// shot area: a straight drag (540) scores, 460 strikes level 1's first keeper, 300 goes wide,
 /// 977 meets level 1's second-section obstacle.
 /// </summary>
@@ -224,6 +224,8 @@ public class RunTests
 
         Assert.True(Device.Tap("MusicFinishPanel/BtnDouble"));
         Assert.Null(Device.Find("MusicFinishPanel/BtnDouble"));
+        Game.HostReply("40", 1.1f);
+        Assert.Equal(50, (int)Game.SaveFile(folder)["gold"]);
         Game.HostReply("41", 1.1f);
         Assert.Equal(100, (int)Game.SaveFile(folder)["gold"]);
         Assert.Equal("100", Txt("MusicFinishPanel/GoldReward"));
@@ -280,6 +282,8 @@ public class RunTests
         Assert.False((bool)Game.SaveFile(folder)["rewardMode"]);
 
         Assert.True(Device.Tap("MusicFinishPanel/BtnDouble"));
+        Game.HostReply("50", 1.1f);
+        Assert.Equal(53, (int)Game.SaveFile(folder)["gold"]);
         Game.HostReply("51", 1.1f);
         Assert.Equal(65, (int)Game.SaveFile(folder)["gold"]);
         Assert.Equal("15", Txt("MusicFinishPanel/GoldReward"));

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The shop (gaps.md D 5 and 6): saved gold, the role and assist tabs, preview, buying, wearing
+/// The shop: saved gold, the role and assist tabs, preview, buying, wearing
 /// what is owned, and gold for an ad through the host's reply.
 /// </summary>
 public class ShopTests

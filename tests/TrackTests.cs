@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The track (issue 6): EnvSection's entry points, called as props, panels and tools call them, on
+/// The track: EnvSection's entry points, called as props, panels and tools call them, on
 /// the data in src/Resources.
 /// </summary>
 public class TrackTests

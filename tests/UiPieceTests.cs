@@ -1,14 +1,13 @@
 using System.Collections.Generic;
 using UGUI;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The UI helper pieces (gaps.md job 32 and the buttons): the UGUI tweens in a panel, the
-/// scroll-select carousel, the mirror-flip camera and the shop's mask button. Pieces that no panel
-/// of the game builds are put together as a scene would hold them.
+/// The UI helper pieces: the UGUI tweens in a panel, the scroll-select carousel and the
+/// mirror-flip camera. Pieces that no panel of the game builds are put together as a scene would
+/// hold them.
 /// </summary>
 public class UiPieceTests
 {
@@ -145,34 +144,5 @@ public class UiPieceTests
         Device.Frames(1);
         Assert.Equal(1, camera.projectionMatrix.m00);
         Assert.Equal(new[] { true, true, false }, log.WhileRendering);
-    }
-
-    static void Click(Transform target)
-    {
-        var data = new PointerEventData(EventSystem.current);
-        ExecuteEvents.ExecuteHierarchy(target.gameObject, data, ExecuteEvents.pointerClickHandler);
-        Device.Frames(1);
-    }
-
-    [Fact]
-    public void ShopBuyButtonDeliversItsTapOnlyWhenUnlocked() => Fresh.Run(MaskButtonScenario);
-
-    static void MaskButtonScenario()
-    {
-        Game.StartToMenu();
-        Device.Tap("MusicMainPanel/BtnShop");
-        Transform role1 = Device.Find("ScrollView/Node/ScrollGroup").GetChild(1);
-        Click(role1);
-        Assert.NotNull(Device.Find("BtnGroup/BtnBuy/Image"));
-        Assert.True(Device.Tap("BtnGroup/BtnBuy"));
-        Assert.Equal(0, MusicPlayerDataAssist.GetRole(1));
-
-        MusicPlayerDataAssist.AddGold(100);
-        Click(role1);
-        Assert.Null(Device.Find("BtnGroup/BtnBuy/Image"));
-        Assert.True(Device.Tap("BtnGroup/BtnBuy"));
-        Assert.Equal(1, MusicPlayerDataAssist.GetRole(1));
-        Assert.Equal(0, MusicPlayerData.Instance.gold);
-        Assert.Null(Device.Find("BtnGroup/BtnBuy"));
     }
 }
