@@ -45,11 +45,6 @@ public class MusicPlayerData
         }
     }
 
-    public MusicPlayerData()
-    {
-
-    }
-
     /// <summary>
     /// Writes every public instance field. They are gathered by hand because LitJson would also
     /// follow the static Instance property and recurse.

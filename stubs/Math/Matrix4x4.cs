@@ -12,8 +12,6 @@ namespace UnityEngine
         public float m20, m21, m22, m23;
         public float m30, m31, m32, m33;
 
-        public static Matrix4x4 zero { get { return new Matrix4x4(); } }
-
         public static Matrix4x4 identity
         {
             get
@@ -104,16 +102,6 @@ namespace UnityEngine
             return result;
         }
 
-        // Transforms a point, dividing by w (so projection matrices work too).
-        public Vector3 MultiplyPoint(Vector3 point)
-        {
-            float px = m00 * point.x + m01 * point.y + m02 * point.z + m03;
-            float py = m10 * point.x + m11 * point.y + m12 * point.z + m13;
-            float pz = m20 * point.x + m21 * point.y + m22 * point.z + m23;
-            float pw = m30 * point.x + m31 * point.y + m32 * point.z + m33;
-            return new Vector3(px / pw, py / pw, pz / pw);
-        }
-
         public bool Equals(Matrix4x4 other)
         {
             for (int i = 0; i < 16; i++)
@@ -134,9 +122,6 @@ namespace UnityEngine
             }
             return hash.ToHashCode();
         }
-
-        public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs) { return lhs.Equals(rhs); }
-        public static bool operator !=(Matrix4x4 lhs, Matrix4x4 rhs) { return !lhs.Equals(rhs); }
 
         public override string ToString()
         {

@@ -11,12 +11,6 @@ namespace UnityEngine
             generator = new System.Random(seed);
         }
 
-        // A float in [0, 1], both ends included.
-        public static float value
-        {
-            get { return (float)(generator.Next(0, int.MaxValue) / (double)(int.MaxValue - 1)); }
-        }
-
         // An int from minInclusive up to but not including maxExclusive. When max is below min
         // the range runs the other way: min down to max + 1.
         public static int Range(int minInclusive, int maxExclusive)
@@ -24,12 +18,6 @@ namespace UnityEngine
             if (minInclusive < maxExclusive) return generator.Next(minInclusive, maxExclusive);
             if (minInclusive == maxExclusive) return minInclusive;
             return minInclusive - generator.Next(0, minInclusive - maxExclusive);
-        }
-
-        // A float between min and max, both ends included.
-        public static float Range(float minInclusive, float maxInclusive)
-        {
-            return minInclusive + (maxInclusive - minInclusive) * value;
         }
     }
 }

@@ -7,11 +7,6 @@ namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            throw NoRuntime(className);
-        }
-
         internal AndroidJavaObject()
         {
         }

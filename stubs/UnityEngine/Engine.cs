@@ -20,7 +20,7 @@ namespace UnityEngine
         private static readonly List<Component> components = new List<Component>();
         private static readonly List<Object> pendingDestroy = new List<Object>();
 
-        // Set by Application.Quit; Run stops when it turns true.
+        // Set by Application.Quit.
         public static bool QuitRequested { get; internal set; }
 
         // What Input.touchCount reads.
@@ -65,16 +65,6 @@ namespace UnityEngine
             Resources.ClearCache();
             EventSystems.EventSystem.current = null;
             QuitRequested = false;
-        }
-
-        public static void Run(int frames)
-        {
-            for (int i = 0; i < frames && !QuitRequested; i++) Step();
-        }
-
-        public static void RunSeconds(float seconds)
-        {
-            Run((int)Math.Ceiling(seconds / FrameTime - 1e-4));
         }
 
         public static void Step()

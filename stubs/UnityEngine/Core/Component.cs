@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (Component, Behaviour, MonoBehaviour, ScriptableObject), written to
 // run the game headless. Messages such as Awake, Start and Update are found by name (see Lifecycle).
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -22,11 +21,7 @@ namespace UnityEngine
         internal override string GetName() { return gameObjectValue.name; }
         internal override void SetName(string value) { gameObjectValue.name = value; }
 
-        public bool CompareTag(string tag) { return gameObjectValue.CompareTag(tag); }
-
         public T GetComponent<T>() { return gameObjectValue.GetComponent<T>(); }
-
-        public Component GetComponent(Type type) { return gameObjectValue.GetComponent(type); }
     }
 
     public class Behaviour : Component

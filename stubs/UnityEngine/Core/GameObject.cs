@@ -39,8 +39,6 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public bool activeSelf { get { return activeSelfValue; } }
 
         public bool activeInHierarchy

@@ -9,9 +9,7 @@ namespace UnityEngine
     public enum ForceMode
     {
         Force = 0,
-        Impulse = 1,
-        VelocityChange = 2,
-        Acceleration = 5
+        Impulse = 1
     }
 
     public class Rigidbody : Component
@@ -32,9 +30,7 @@ namespace UnityEngine
             switch (mode)
             {
                 case ForceMode.Force: acceleration += force / mass; break;
-                case ForceMode.Acceleration: acceleration += force; break;
                 case ForceMode.Impulse: velocityChange += force / mass; break;
-                case ForceMode.VelocityChange: velocityChange += force; break;
             }
         }
 

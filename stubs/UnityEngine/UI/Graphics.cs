@@ -4,7 +4,6 @@ namespace UnityEngine.UI
 {
     public abstract class Graphic : EventSystems.UIBehaviour
     {
-        public Color color { get; set; } = Color.white;
     }
 
     public abstract class MaskableGraphic : Graphic
