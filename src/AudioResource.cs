@@ -34,7 +34,7 @@ public class AudioResource
     {
         if (!ResourceDic.ContainsKey(name))
         {
-            AudioClip obj = Resources.Load<AudioClip>(Path.Combine(ResourcePath, name));
+            AudioClip obj = Resources.Load<AudioClip>(ResourcePath + "/" + name);
             ResourceDic.Add(name, obj);
         }
         return ResourceDic[name];

@@ -29,7 +29,7 @@ public class EventSystemResource
         // Loaded from Resources on first use, then served from the cache.
         if (!ResourceDic.ContainsKey(ResourceEventSystem))
         {
-            var obj = (GameObject)Resources.Load(Path.Combine(ResourcePath, ResourceEventSystem));
+            var obj = (GameObject)Resources.Load(ResourcePath + "/" + ResourceEventSystem);
             ResourceDic.Add(ResourceEventSystem, obj);
         }
 

@@ -356,7 +356,8 @@ public class MusicRunPanel : UIBase, ISectionList, IShootBall, IRewardList
         MusicPlayerRun.SetPosition(MusicPlayerRunControllerGlobalData.PlayerOffsetPosition);
         MusicCamera.SetPosition(MusicPlayerRunControllerGlobalData.PlayerOffsetPosition);
 
-        int sectionIndex = MusicPlayerDataAssist.GetSectionLevel();
+        // Reward levels are always built from section index 0.
+        int sectionIndex = MusicPlayerDataAssist.isRewardMode() ? 0 : MusicPlayerDataAssist.GetSectionLevel();
         EnvSection.ShowIt(MusicPlayerRun.GetPlayer(), sectionIndex);
         MusicCamera.ShowIt(MusicPlayerRun.GetPlayer());
 

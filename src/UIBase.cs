@@ -17,11 +17,12 @@ public class UIBase : MonoBehaviour, UIBaseCallBack
         // Only acts on a change of state, so repeated calls do not retrigger the animation.
         if (!this.gameObject.activeSelf)
         {
+            // Activated first: an inactive Animator drops the trigger when it is enabled.
+            this.gameObject.SetActive(true);
             if (ani != null)
             {
                 ani.SetTrigger("Show");
             }
-            this.gameObject.SetActive(true);
         }
     }
 

@@ -36,7 +36,7 @@ public class UICameraResource
     {
         if (!ResourceDic.ContainsKey(ResourceUICamera))
         {
-            GameObject gameObj = (GameObject)Resources.Load(Path.Combine(ResourcePath, ResourceUICamera));
+            GameObject gameObj = (GameObject)Resources.Load(ResourcePath + "/" + ResourceUICamera);
             ResourceDic.Add(ResourceUICamera, gameObj);
         }
         return ResourceDic[ResourceUICamera];

@@ -24,8 +24,7 @@ public class UIPanelResource
     {
         if (!ResourceDic.ContainsKey(name))
         {
-            // Path.Combine may use a backslash on Windows; the result is used as a Resources path.
-            GameObject goUIPanel = Resources.Load(Path.Combine(ResourcePath, name)) as GameObject;
+            GameObject goUIPanel = Resources.Load(ResourcePath + "/" + name) as GameObject;
 
             ResourceDic.Add(name, goUIPanel);
 

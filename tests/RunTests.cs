@@ -338,11 +338,18 @@ public class RunTests
     static void RewardMissScenario()
     {
         Game.StartToMenu();
-        MusicPlayerData.Instance.gameLevel = 2;
+        MusicPlayerData.Instance.gameLevel = 8;
         MusicPlayerData.Instance.rewardMode = true;
         MusicPlayerData.Instance.Save();
         Game.Panel<MusicMainPanel>(UICtlGlobal.MusicMainPanel).ShowIt();
+        // The reward track is level 0's, with no keeper, however it is rebuilt: the menu's mode
+        // switch or a restart.
+        Assert.True(Device.Tap("MusicMainPanel/BtnMode"));
+        Assert.Empty(Game.ActiveInPool("PropName", "2030"));
+        Assert.True(Device.Tap("MusicMainPanel/BtnMode"));
         Assert.True(Game.ToRunScreen(0.6f));
+        EnvSectionAssist.GameRestart();
+        Assert.Empty(Game.ActiveInPool("PropName", "2030"));
         for (int stage = 0; stage < 3; stage++)
         {
             Assert.True(Game.Shoot(300, 1.5f));

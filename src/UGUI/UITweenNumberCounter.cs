@@ -80,11 +80,12 @@ namespace UGUI
 
                 double range = (double)to - (double)from;
                 range *= progress;
-                // Adds half a step away from the start before the conversion rounds. For example,
-                // from 10 to 20 at progress 0.25 gives range 2.5 + 0.5 = 3, so 13.
+                // Adds half a step away from the start, so cutting off the fraction rounds. For
+                // example, from 10 to 20 at progress 0.25 gives range 2.5 + 0.5 = 3, so 13.
                 range += range > 0 ? 0.5 : -0.5;
-                double val = from + range;
-                // With to at 0, val can reach -0.5; that case is clamped to 0.
+                // The half step is cut off with the rest of the fraction, so val stays between from
+                // and to.
+                double val = from + Math.Truncate(range);
                 if (val >= 0)
                 {
                     return Convert.ToUInt32(val);
@@ -96,8 +97,7 @@ namespace UGUI
             }
             catch(Exception)
             { }
-            // Reached when the conversion overflows uint, such as near uint.MaxValue. The target
-            // is shown instead.
+            // Reached only if the conversion throws; the target is shown instead.
             return to;
         }
 
