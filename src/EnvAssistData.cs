@@ -365,11 +365,9 @@ public static class EnvAssistData
 		var curData = idm[curId];
 		var curGp = new WayPointGroup();
 		curGp.ID = curId;
-		// curGp.Data is the same object as the dictionary entry, so clearing GroupDes and adding a
-		// waypoint change the stored group in place.
+		// curGp.Data is the same object as the dictionary entry, so adding a waypoint changes the
+		// stored group in place and keeps its description.
 		curGp.Data = curData;
-		// The group description is cleared every time a child is added.
-		curGp.Data.GroupDes = string.Empty;
 		var idData = new WayPointIDData();
 
 		idData.Des = string.Empty;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class LightMapList
@@ -527,20 +528,19 @@ public class EnvAssistResource
                                 // Components all within 0.1 of zero are snapped to an exact zero
                                 // vector, so "[0.05,-0.02,0]" yields Vector3.zero rather than a
                                 // tiny drift direction.
-                                if (Mathf.Abs(float.Parse(data2[0])) < 0.1f && Mathf.Abs(float.Parse(data2[1])) < 0.1f && Mathf.Abs(float.Parse(data2[2])) < 0.1f)
+                                if (Mathf.Abs(float.Parse(data2[0], CultureInfo.InvariantCulture)) < 0.1f && Mathf.Abs(float.Parse(data2[1], CultureInfo.InvariantCulture)) < 0.1f && Mathf.Abs(float.Parse(data2[2], CultureInfo.InvariantCulture)) < 0.1f)
                                 {
                                     t.Direction = Vector3.zero;
                                 }
                                 else
                                 {
-                                    t.Direction = new Vector3(float.Parse(data2[0]), float.Parse(data2[1]), float.Parse(data2[2]));
+                                    t.Direction = new Vector3(float.Parse(data2[0], CultureInfo.InvariantCulture), float.Parse(data2[1], CultureInfo.InvariantCulture), float.Parse(data2[2], CultureInfo.InvariantCulture));
                                 }
                                 t.AniName = data1[0];
-                                // float.Parse and int.Parse throw on malformed numbers and follow
-                                // the current culture, so a bad number aborts the whole build
-                                // instead of falling back to Idle.
-                                t.Time = float.Parse(data1[1]);
-                                t.Speed = float.Parse(data1[3]);
+                                // float.Parse and int.Parse throw on malformed numbers, so a bad
+                                // number aborts the whole build instead of falling back to Idle.
+                                t.Time = float.Parse(data1[1], CultureInfo.InvariantCulture);
+                                t.Speed = float.Parse(data1[3], CultureInfo.InvariantCulture);
                                 t.CtlMode = int.Parse(data1[4]);
                             }
                             else

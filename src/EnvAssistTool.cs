@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 /// <summary>
 /// 数据预制类
 /// </summary>
@@ -223,7 +224,7 @@ public class WayPointIDData
             // A part without exactly three axes becomes Vector3.zero; float.Parse still throws on
             // non-numeric axes and uses the current culture.
             if (curGrammar.Length == 3)
-			    _posList.Add(new UnityEngine.Vector3(float.Parse(curGrammar[0]), float.Parse(curGrammar[1]), float.Parse(curGrammar[2])));
+			    _posList.Add(new UnityEngine.Vector3(float.Parse(curGrammar[0], CultureInfo.InvariantCulture), float.Parse(curGrammar[1], CultureInfo.InvariantCulture), float.Parse(curGrammar[2], CultureInfo.InvariantCulture)));
             else
                 _posList.Add(UnityEngine.Vector3.zero);
         }
@@ -250,7 +251,7 @@ public class WayPointIDData
                 {
                     var curGrammar = _grammarRotList[i].Split(new char[] { '*' });
                     if (curGrammar.Length == 3)
-                        _rotList.Add(new UnityEngine.Vector3(float.Parse(curGrammar[0]), float.Parse(curGrammar[1]), float.Parse(curGrammar[2])));
+                        _rotList.Add(new UnityEngine.Vector3(float.Parse(curGrammar[0], CultureInfo.InvariantCulture), float.Parse(curGrammar[1], CultureInfo.InvariantCulture), float.Parse(curGrammar[2], CultureInfo.InvariantCulture)));
                     else
                         _rotList.Add(UnityEngine.Vector3.zero);
                 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class EnvObstacleActivitySpeed : EnvObstacle
@@ -27,11 +28,11 @@ public class EnvObstacleActivitySpeed : EnvObstacle
 
         // Config for BaseData overrides InitDistance before visibility is checked.
         var tempData = EnvAssistResource.ObstacleActivityDistanceId[BaseData];
-        InitDistance = float.Parse(tempData.InitDistance);
-        _rate = float.Parse(tempData.Rate);
-        _minTargetSpeed = float.Parse(tempData.MinTargetSpeed);
-        _minSpeed = float.Parse(tempData.MinSpeed);
-        _maxSpeed = float.Parse(tempData.MaxSpeed);
+        InitDistance = float.Parse(tempData.InitDistance, CultureInfo.InvariantCulture);
+        _rate = float.Parse(tempData.Rate, CultureInfo.InvariantCulture);
+        _minTargetSpeed = float.Parse(tempData.MinTargetSpeed, CultureInfo.InvariantCulture);
+        _minSpeed = float.Parse(tempData.MinSpeed, CultureInfo.InvariantCulture);
+        _maxSpeed = float.Parse(tempData.MaxSpeed, CultureInfo.InvariantCulture);
 
         if (ActivityAni == null)
         {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using PathCreation;
 
@@ -64,11 +65,11 @@ public class EnvObstacleCar : EnvObstacle {
 
         //id数据
         EnvCarIDData idData = EnvAssistResource.CarId[BaseData];
-        _curSpeed = float.Parse(idData.Speed);
-        InitDistance = float.Parse(idData.InitDistance);
+        _curSpeed = float.Parse(idData.Speed, CultureInfo.InvariantCulture);
+        InitDistance = float.Parse(idData.InitDistance, CultureInfo.InvariantCulture);
         _useFixedDistance = int.Parse(idData.UseFixedDis) == 1 ? true : false;
-        _fixedTargetDis = float.Parse(idData.FixedTargetDis);
-        _fixedLocalDis = float.Parse(idData.FixedLocalDis);
+        _fixedTargetDis = float.Parse(idData.FixedTargetDis, CultureInfo.InvariantCulture);
+        _fixedLocalDis = float.Parse(idData.FixedLocalDis, CultureInfo.InvariantCulture);
         //通用设定
         if (HeaderCollider != null) {
             HeaderCollider.gameObject.SetActive(false);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class EnvPropWaypointGroup : EnvItemBase
@@ -34,8 +35,8 @@ public class EnvPropWaypointGroup : EnvItemBase
                 // These fields are parsed from strings, and a malformed value throws a
                 // FormatException that aborts the whole list.
                 pointData.MarkPath = System.Int32.Parse(item.MarkPath);
-                pointData.MarkDegree = float.Parse(item.MarkDegree);
-                pointData.MarkSpeed = float.Parse(item.MarkSpeed);
+                pointData.MarkDegree = float.Parse(item.MarkDegree, CultureInfo.InvariantCulture);
+                pointData.MarkSpeed = float.Parse(item.MarkSpeed, CultureInfo.InvariantCulture);
 
                 // Each path records the prop's world pose so its points can be placed relative to
                 // where the prop sits.

@@ -18,12 +18,12 @@ public class EnvRoadTrigger : MonoBehaviour
     }
     private void OnTriggerEnter(Collider other)
     {
-        // Disabled on contact with any collider, so it fires at most once per enable.
-        var box = transform.GetComponent<BoxCollider>();
-        if (box != null) box.enabled = false;
-
         if (other.gameObject.layer == 8 && other.gameObject.tag.Equals("Player_PropCenter"))
         {
+            // Disabled on the player's contact, so it fires at most once per enable.
+            var box = transform.GetComponent<BoxCollider>();
+            if (box != null) box.enabled = false;
+
             EnvSection.CreateSectionRoad();
 
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using PackJson;
 using UnityEngine;
 
@@ -448,13 +449,13 @@ public static class EnvSectionData
     /// <summary>
     /// Encodes position, rotation and scale as "x*y*z^x*y*z^x*y*z". For example
     /// (1,2,3),(0,90,0),(1,1,1) becomes "1*2*3^0*90*0^1*1*1". The Init methods split on the same
-    /// separators, so the format must stay the same on both sides. Floats use the current culture.
+    /// separators, so the format must stay the same on both sides. Floats are written with a dot,
+    /// as the Init methods read them.
     /// </summary>
     private static string GetCompress(Vector3 pos, Vector3 rot, Vector3 scale)
     {
-        return pos.x + "*" + pos.y + "*" + pos.z + "^" + rot.x + "*" +
-               rot.y + "*" + rot.z + "^" + scale.x + "*" + scale.y + "*" +
-               scale.z;
+        return string.Format(CultureInfo.InvariantCulture, "{0}*{1}*{2}^{3}*{4}*{5}^{6}*{7}*{8}", pos.x, pos.y, pos.z,
+               rot.x, rot.y, rot.z, scale.x, scale.y, scale.z);
     }
 
     /// <summary>
@@ -707,18 +708,16 @@ public static class EnvSectionData
     }
 
     /// <summary>
-    /// Largest numeric key that is not above the tag string and is below 9000. Returns 0 if none
-    /// qualifies. Every key that passes the string check must parse as int, or int.Parse throws.
+    /// Largest numeric key that is not above the tag and is below 9000. Returns 0 if none
+    /// qualifies. Every key must parse as int, or int.Parse throws.
     /// </summary>
     public static int GetMaxKey(List<string> keys, string max)
     {
         int maxTemp = 0;
         foreach (string key in keys)
         {
-            // Plain string comparison, not numeric. With max "1000", the key "999" compares
-            // greater ('9' > '1') and is skipped, while "10000" is kept. Numeric keys of different
-            // lengths therefore do not filter the way their values would.
-            if (key.CompareTo(max) > 0)
+            // Compared as numbers, so with max "1999" the key "999" is kept and "10000" is skipped.
+            if (int.Parse(key) > int.Parse(max))
             {
                 continue;
             }
@@ -858,17 +857,16 @@ public class EnvUnitInfoData
     private void Init()
     {
         //只用初始化一次
-        if (mRoadList != null && mRoadList.Count == 1)
+        if (mRoadList.Count + mItemList.Count > 0)
         {
             return;
         }
 
         for (int i = 0; i < Data.Count; i++)
         {
-            // Ordinal string comparison against the road max id: CIDs that sort lower count as
-            // road and the rest as props. Numbers with different digit counts may land on the
-            // wrong side.
-            if (Data[i].CID.CompareTo(EnvSectionGlobalData.RoadMaxId) < 0)
+            // Numeric comparison against the road max id: CIDs below it count as road and the
+            // rest as props.
+            if (int.Parse(Data[i].CID) < int.Parse(EnvSectionGlobalData.RoadMaxId))
             {
                 mRoadList.Add(Data[i].CID);
             }
@@ -922,9 +920,9 @@ public class EnvUnitInfoDataSingle
         _s.Clear();
         _s.AddRange(pDMatrix[2].Split('*'));
         
-        _position = new Vector3(float.Parse(_p[0]), float.Parse(_p[1]), float.Parse(_p[2]));
-        _rotation = new Vector3(float.Parse(_r[0]), float.Parse(_r[1]), float.Parse(_r[2]));
-        _scale = new Vector3(float.Parse(_s[0]), float.Parse(_s[1]), float.Parse(_s[2]));
+        _position = new Vector3(float.Parse(_p[0], CultureInfo.InvariantCulture), float.Parse(_p[1], CultureInfo.InvariantCulture), float.Parse(_p[2], CultureInfo.InvariantCulture));
+        _rotation = new Vector3(float.Parse(_r[0], CultureInfo.InvariantCulture), float.Parse(_r[1], CultureInfo.InvariantCulture), float.Parse(_r[2], CultureInfo.InvariantCulture));
+        _scale = new Vector3(float.Parse(_s[0], CultureInfo.InvariantCulture), float.Parse(_s[1], CultureInfo.InvariantCulture), float.Parse(_s[2], CultureInfo.InvariantCulture));
     }
 
     public Vector3 GetPosition()
@@ -980,9 +978,9 @@ public class EnvUnitInfoDataGroup
         _s.Clear();
         _s.AddRange(_pDMatrix[2].Split('*'));
         
-        _position = new Vector3(float.Parse(_p[0]), float.Parse(_p[1]), float.Parse(_p[2]));
-        _rotation = new Vector3(float.Parse(_r[0]), float.Parse(_r[1]), float.Parse(_r[2]));
-        _scale = new Vector3(float.Parse(_s[0]), float.Parse(_s[1]), float.Parse(_s[2]));
+        _position = new Vector3(float.Parse(_p[0], CultureInfo.InvariantCulture), float.Parse(_p[1], CultureInfo.InvariantCulture), float.Parse(_p[2], CultureInfo.InvariantCulture));
+        _rotation = new Vector3(float.Parse(_r[0], CultureInfo.InvariantCulture), float.Parse(_r[1], CultureInfo.InvariantCulture), float.Parse(_r[2], CultureInfo.InvariantCulture));
+        _scale = new Vector3(float.Parse(_s[0], CultureInfo.InvariantCulture), float.Parse(_s[1], CultureInfo.InvariantCulture), float.Parse(_s[2], CultureInfo.InvariantCulture));
     }
 
     public Vector3 GetPosition()

@@ -97,8 +97,6 @@ public class EnvSectionDataBase
         // directly as a key into the Fix tables.
         if (baseData == 0)
         {
-            GetLevelIDMode(_levelIdScene, level);
-            
             // Candidate keys for a level are (100 + level) * 100 through that value plus 30. For
             // level 5 that is 10500..10530.
             int min = (100 + level) * 100;
@@ -111,6 +109,8 @@ public class EnvSectionDataBase
             {
                 r = min;
             }
+            // The mode comes from the drawn entry, whose Grammar names the roads of that mode.
+            GetLevelIDMode(_levelIdScene, r);
             // The Grammar string is a '|'-separated list of road keys, and _levelScene keeps them
             // in order. For example "a|b|c" gives three entries, indexed by curLevelList.
             _levelScene = new List<string>(_levelIdScene[r.ToString()].Grammar.Split('|'));
@@ -333,9 +333,8 @@ public class EnvSectionGlobalData
     public const string PrefabRoadItem = "RoadItem";
     public const string RoadEndPoint = "Point/EndPoint";
     /// <summary>
-    /// Ids are compared as strings against this value with ordinal CompareTo. Ids below "1999"
-    /// build road and ids above it build props, so ids must share a digit count for the split to
-    /// hold.
+    /// Ids are compared as numbers against this value. Ids below 1999 build road and ids above it
+    /// build props.
     /// </summary>
     public static string RoadMaxId = 1999.ToString();
     public static string PropMaxId = 2999.ToString();

@@ -326,11 +326,11 @@ public class EnvSectionLogicBase
     /// </summary>
     private void RoadUnitInfoData(EnvUnitInfoData unitInfoData)
     {
-        // Only the first entry of Data is treated as road, and only when its CID sorts below
+        // Only the first entry of Data is treated as road, and only when its CID is below
         // RoadMaxId. Otherwise no road is enqueued and the end point does not advance.
         var singleData = unitInfoData.Data[0];
         //初始化单个个体数据
-        if (singleData.CID.CompareTo(EnvSectionGlobalData.RoadMaxId) < 0)
+        if (int.Parse(singleData.CID) < int.Parse(EnvSectionGlobalData.RoadMaxId))
         {
            singleData.Init();
            
@@ -411,7 +411,7 @@ public class EnvSectionLogicBase
     {
         for (int i = 0, iMax = signleListData.Count; i < iMax; i++)
         {
-            if (signleListData[i].CID.CompareTo(EnvSectionGlobalData.RoadMaxId) > 0)
+            if (int.Parse(signleListData[i].CID) > int.Parse(EnvSectionGlobalData.RoadMaxId))
             {
                 //初始化
                 signleListData[i].Init();

@@ -193,9 +193,7 @@ public class EnvSectionResource
     {
         if (_roadChainScene == null)
         {
-            // Takes _roadIdScene directly without loading it, so reading RoadChainScene before
-            // RoadIdScene builds from a null table.
-            _roadChainScene = EnvSectionData.LoadJson_Chain(_roadIdScene);
+            _roadChainScene = EnvSectionData.LoadJson_Chain(RoadIdScene);
         }
     }
 
@@ -227,7 +225,7 @@ public class EnvSectionResource
     {
         if (_roadAssChainScene == null)
         {
-            _roadAssChainScene = EnvSectionData.LoadJson_Chain(_roadAssScene);
+            _roadAssChainScene = EnvSectionData.LoadJson_Chain(RoadAssScene);
         }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -15,8 +16,8 @@ public class ShaderDeform
         if (tempStr.Length == 4)
         {
             Type = int.Parse(tempStr[0]);
-            Time = float.Parse(tempStr[1]);
-            V4Speed = float.Parse(tempStr[3]);
+            Time = float.Parse(tempStr[1], CultureInfo.InvariantCulture);
+            V4Speed = float.Parse(tempStr[3], CultureInfo.InvariantCulture);
             string[] v4Str = tempStr[2].Split('*');
             if (v4Str.Length == 4)
             {
@@ -27,7 +28,7 @@ public class ShaderDeform
                 }
                 else
                 {
-                    V4 = new Vector4(float.Parse(v4Str[0]), float.Parse(v4Str[1]), float.Parse(v4Str[2]), float.Parse(v4Str[3]));
+                    V4 = new Vector4(float.Parse(v4Str[0], CultureInfo.InvariantCulture), float.Parse(v4Str[1], CultureInfo.InvariantCulture), float.Parse(v4Str[2], CultureInfo.InvariantCulture), float.Parse(v4Str[3], CultureInfo.InvariantCulture));
                 }
             }
             else

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -7,7 +8,7 @@ using System.Runtime.Loader;
 /// <summary>
 /// Runs a static test scenario in a new load context holding fresh copies of the game, the engine
 /// stand-in and LitJson, so each scenario starts from a new program's static state, as a new start
-/// of the game would.
+/// of the game would; a locale that the scenario sets ends with it.
 /// </summary>
 public static class Fresh
 {
@@ -27,6 +28,7 @@ public static class Fresh
     public static void Run(Action scenario)
     {
         var context = new Context();
+        CultureInfo culture = CultureInfo.CurrentCulture;
         try
         {
             Assembly tests = context.LoadFromAssemblyName(typeof(Fresh).Assembly.GetName());
@@ -40,6 +42,7 @@ public static class Fresh
         }
         finally
         {
+            CultureInfo.CurrentCulture = culture;
             context.Unload();
         }
     }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -100,7 +101,15 @@ public class TrackTests
         Game.Shoot(540, 3);
         Assert.Equal(V(0, 0, 204), Roads().Last());
 
-        // The player's prop centre enters the second road's trigger.
+        // A body that is not the player passes the second road's trigger first: no road, and the
+        // trigger stays armed for the player's prop centre.
+        GameObject body = new GameObject("Body");
+        body.AddComponent<BoxCollider>();
+        body.AddComponent<Rigidbody>().useGravity = false;
+        body.transform.position = V(0, 0, 68 + 64);
+        Device.Frames(2);
+        Assert.Equal(V(0, 0, 204), Roads().Last());
+        Object.Destroy(body);
         MusicPlayerRun.GetPlayer().transform.position = V(0, 0, 68 + 64);
         Device.Frames(2);
         Assert.Equal(V(0, 0, 272), Roads().Last());
@@ -132,9 +141,14 @@ public class TrackTests
 
     static void ChainScenario()
     {
+        // A chain table read first loads the road table it is built from.
+        Assert.Equal(new[] { "1" }, EnvSectionResource.RoadAssChainScene.Keys);
+        Assert.Equal(2, EnvSectionResource.RoadChainScene["4"].Count);
         Game.StartToMenu();
         MusicPlayerRunController player = MusicPlayerRun.GetPlayer();
-        // Level 3 belongs to mode 1: EnvRoadAss / EnvUnitAss (unit 201 on road 1002, with a real-world prop).
+        // Level 3's drawn entry (10300) belongs to mode 1: EnvRoadAss / EnvUnitAss (unit 201 on road 1002,
+        // with a real-world prop), whatever the level key's own row says.
+        EnvSectionResource.LevelIdScene["3"].BelongMode = "0";
         EnvSection.ShowIt(player, 3);
         Assert.Equal(new[] { "1002", "1002", "1002" }, Game.ActiveInPool("RoadName").Select(t => t.name));
         Assert.Equal(3, Game.ActiveInPool("PropName", "2061").Count);
@@ -430,6 +444,8 @@ public class TrackTests
 
     static void SectionTablesScenario()
     {
+        // On a machine whose locale writes decimals with a comma, the tables keep their dots.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         TablesInTempCopy();
         Dictionary<string, EnvLevelIDData> levels = EnvSectionData.LoadJson_LevelID("EnvLevelID");
         EnvSectionData.AddJson(ref levels);
@@ -481,6 +497,7 @@ public class TrackTests
         EnvAssistData.AddJson_ChildID(ref waypoints, "0");
         EnvAssistData.AddJson_NewID(ref waypoints, "2");
         Assert.Equal(2, waypoints["0"].Data.Count);
+        Assert.Equal("swerve", waypoints["0"].GroupDes);
         Assert.Equal("0*0*0", waypoints["2"].Data[0].GrammarPos);
         Dictionary<string, LightMapList> lightMap = EnvAssistData.LoadJson_LightMap();
         lightMap["RoadMesh"].lstLightMapData[0].lightMapOffset = "1|1|0.25|0";
@@ -530,6 +547,26 @@ public class TrackTests
         EnvSectionData.AddJson(ref paths, 1);
         Assert.Equal(paths["1002"].Path, paths["1003"].Path);
         Assert.Equal(paths["2142"].Path, paths["2143"].Path);
+        // Ids are compared as numbers: a table of three-digit roads takes the next one after 999.
+        var shortIds = new Dictionary<string, EnvUnitPathData> { { "998", paths["1002"] }, { "999", paths["1001"] }, { "2005", paths["2005"] } };
+        EnvSectionData.AddJson(ref shortIds, 0);
+        Assert.Equal(paths["1001"].Path, shortIds["1000"].Path);
+        var unit = new EnvUnitInfoData();
+        unit.Data.Add(new EnvUnitInfoDataSingle { CID = "999" });
+        unit.Data.Add(new EnvUnitInfoDataSingle { CID = "2005" });
+        Assert.Equal(new[] { "999" }, unit.GetRoadList());
+        Assert.Equal(new[] { "2005" }, unit.GetItemList());
+    }
+
+    [Fact]
+    public void DotDecimalsReadTheSameOnACommaDecimalDevice() => Fresh.Run(LocaleScenario);
+
+    static void LocaleScenario()
+    {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Game.StartToMenu();
+        Assert.All(Game.ActiveInPool("PropName", "2050"), t => Assert.Equal(0.3f, t.position.y, 3));
+        Assert.Equal(0.5f, EnvAssistResource.MotionCommandIdEx["2"][0].Time);
     }
 
     [Fact]
