@@ -313,8 +313,8 @@ public class EnvObstacleCar : EnvObstacle {
     void PointLogic(float speed) {
         if (_usePointPath) {
             // The time to reach the next point is recomputed every frame from the distance fixed
-            // at the last switch. Example: 12 units at speed 6 gives 2 s.
-            _pointTime = _pointDistance / speed;
+            // at the last switch. Example: 12 units at speed 6 (or -6) gives 2 s.
+            _pointTime = _pointDistance / Mathf.Abs(speed);
 
             _curPointTime += Time.deltaTime;
 

@@ -267,6 +267,15 @@ public class PropTests
 
         EnvSection.PropRecycle(car.gameObject);  // as its ground check does once it leaves the road
         Assert.False(coin.gameObject.activeSelf);
+
+        // A car set to a negative speed backs along its own axis, and takes each step of its route
+        // for as long as at the positive speed: half a second after it meets the route, it still
+        // aims at the route's second point, not along its last step.
+        EnvAssistResource.CarId["0"].Speed = "-10";
+        Transform reversing = Place("2120", new Vector3(0, 0, 41));
+        Place("2130", new Vector3(0, 0, 40));
+        Device.Seconds(0.5f);
+        Assert.Equal(180f, reversing.eulerAngles.y, 1);
     }
 
     [Fact]

@@ -21,6 +21,14 @@ namespace PathCreation.Examples
             }
         }
 
+        void OnDestroy()
+        {
+            if (pathCreator != null)
+            {
+                pathCreator.pathUpdated -= OnPathChanged;
+            }
+        }
+
         void Update()
         {
             if (pathCreator != null)
