@@ -716,14 +716,14 @@ public static class EnvSectionData
         int maxTemp = 0;
         foreach (string key in keys)
         {
+            int temp = int.Parse(key);
             // Compared as numbers, so with max "1999" the key "999" is kept and "10000" is skipped.
-            if (int.Parse(key) > int.Parse(max))
+            if (temp > int.Parse(max))
             {
                 continue;
             }
 
-            int temp = int.Parse(key);
-            // Keys of 9000 or more are never returned, even when they pass the string filter.
+            // Keys of 9000 or more are never returned, even when they pass the tag filter.
             if (temp <= maxTemp || temp >= 9000)
             {
                 continue;
