@@ -146,8 +146,7 @@ public class EnvSectionLogicBase
         
         foreach (var go in _listProp)
         {
-            EnvNodeBase _paramEnvNodeBase = go.GetComponent<EnvNodeBase>();
-            _paramEnvNodeBase.UpdateLogic(pos, state, speed);
+            go.GetComponent<EnvNodeBase>().UpdateLogic(pos, state, speed);
         }
     }
 
@@ -316,9 +315,8 @@ public class EnvSectionLogicBase
         Vector3 pos, Vector3 rotation, Vector3 scale)
     {
         //index作为ID
-        Transform historyPrefab = CreateUnitPath_Prop(index, _envSectionDataBase.GetUnitPathScene_Path(index),
+        return CreateUnitPath_Prop(index, _envSectionDataBase.GetUnitPathScene_Path(index),
             baseData, pos, rotation, scale, null, null);
-        return historyPrefab;
     }
     
     /// <summary>
