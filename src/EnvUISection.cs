@@ -37,8 +37,7 @@ public class EnvUISection
     public static void InitLoadPlanA_1()
     {
         // Throws if the table failed to load, because the property can return null.
-        var dicData = EnvUIAssistResource.UIResLoad;
-        foreach (var value in dicData)
+        foreach (var value in EnvUIAssistResource.UIResLoad)
         {
             // Loads and caches each path so later sprite lookups hit memory.
             EnvGameResLoadResource.GetResource(value.Value.Path);
@@ -50,8 +49,7 @@ public class EnvUISection
     /// </summary>
     public static void InitLoadPlanA_2()
     {
-        var dicData = EnvUIAssistResource.UIRoleObj;
-        foreach (var value in dicData)
+        foreach (var value in EnvUIAssistResource.UIRoleObj)
         {
             // Preloads every role prefab listed in the role table.
             UIRoleObjResource.GetResource(value.Value.Path);
@@ -60,8 +58,7 @@ public class EnvUISection
 
     public static void InitLoadPlanA_3()
     {
-        var dicData = EnvUIAssistResource.UIAssistRoleObj;
-        foreach (var value in dicData)
+        foreach (var value in EnvUIAssistResource.UIAssistRoleObj)
         {
             UIAssistRoleObjResource.GetResource(value.Value.Path);
         }
