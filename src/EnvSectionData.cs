@@ -420,22 +420,21 @@ public static class EnvSectionData
             else if (trans.name.Split('_')[0].Equals(UnitRoadGroupName) || trans.name.Split(' ')[0].Equals(UnitRoadGroupName))
             {
                 //道路组合
-                Transform tG = trans;
                 EnvUnitInfoDataGroup group = new EnvUnitInfoDataGroup();
                 group.GroupName = trans.name;
-                group.GroupMatrix = GetCompress(tG.localPosition, tG.localEulerAngles, trans.localScale);
+                group.GroupMatrix = GetCompress(trans.localPosition, trans.localEulerAngles, trans.localScale);
                 List<EnvUnitInfoDataSingle> listCache = new List<EnvUnitInfoDataSingle>();
-                for (int j = 0; j < tG.childCount; j++)
+                for (int j = 0; j < trans.childCount; j++)
                 {
                     EnvUnitInfoDataSingle singleCache = new EnvUnitInfoDataSingle();
                     int typeIdCache;
-                    Transform tC = tG.GetChild(j);
-                    if (int.TryParse(tC.name.Split('_')[0], out typeIdCache) ||
-                        int.TryParse(tC.name.Split(' ')[0], out typeIdCache))
+                    Transform child = trans.GetChild(j);
+                    if (int.TryParse(child.name.Split('_')[0], out typeIdCache) ||
+                        int.TryParse(child.name.Split(' ')[0], out typeIdCache))
                     {
                         singleCache.CID = typeIdCache.ToString();
-                        singleCache.BaseData = tC.GetComponent<EnvNodeBase>().BaseData;
-                        singleCache.DMatrix = GetCompress(tC.localPosition, tC.localEulerAngles, tC.localScale);
+                        singleCache.BaseData = child.GetComponent<EnvNodeBase>().BaseData;
+                        singleCache.DMatrix = GetCompress(child.localPosition, child.localEulerAngles, child.localScale);
                         listCache.Add(singleCache);
                     }
                 }
