@@ -102,18 +102,18 @@ public class EnvSectionDataBase
             int min = (100 + level) * 100;
             int max = (100 + level) * 100 + 30;
             // Random.Range on ints excludes the upper bound, so max + 1 keeps max in the draw.
-            int r = Random.Range(min, max + 1);
+            int levelId = Random.Range(min, max + 1);
             // If the drawn key is missing, it falls back to min. That key must exist, or the
             // indexer below throws KeyNotFoundException.
-            if (!_levelIdScene.ContainsKey(r.ToString()))
+            if (!_levelIdScene.ContainsKey(levelId.ToString()))
             {
-                r = min;
+                levelId = min;
             }
             // The mode comes from the drawn entry, whose Grammar names the roads of that mode.
-            GetLevelIDMode(_levelIdScene, r);
+            GetLevelIDMode(_levelIdScene, levelId);
             // The Grammar string is a '|'-separated list of road keys, and _levelScene keeps them
             // in order. For example "a|b|c" gives three entries, indexed by curLevelList.
-            _levelScene = new List<string>(_levelIdScene[r.ToString()].Grammar.Split('|'));
+            _levelScene = new List<string>(_levelIdScene[levelId.ToString()].Grammar.Split('|'));
         }
         else
         {
@@ -387,9 +387,9 @@ public class EnvSectionGlobalData
     //每一个阶段偏移位置
     public static List<Vector3> SectionOffsetPosition = new List<Vector3>()
     {
-        new Vector3(0, 1000 * 0, 0),
-        new Vector3(0, 1000 * 1, 0), 
-        new Vector3(0, 1000 * 2, 0)
+        new Vector3(0, SpaceOffStep * 0, 0),
+        new Vector3(0, SpaceOffStep * 1, 0), 
+        new Vector3(0, SpaceOffStep * 2, 0)
     };
     #endregion
 
