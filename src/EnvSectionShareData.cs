@@ -11,7 +11,7 @@ public class EnvSectionShareData
     /// <summary>
     /// Evaluated once at type load, so setting UseSpeedMul later does not change CurSpeedMul.
     /// </summary>
-    public static float CurSpeedMul = UseSpeedMul ? 1.5f : 1f;
+    public static float CurSpeedMul = UseSpeedMul ? EnvSectionGlobalData.SpeedMul : 1f;
     
     // Fields
     public int Grade = 1;
