@@ -88,10 +88,10 @@ public class EnvSectionAssist
 
         // The mask 134217728 is bit 27; finish effects are handled with the same z rule as the
         // goalkeepers.
-        Collider[] colliders2 = Physics.OverlapSphere(MusicPlayerRun.GetPlayer().transform.position, GoalKeeperDistance, 134217728);
-        for (int i = 0; i < colliders2.Length; i++)
+        Collider[] senseColliders = Physics.OverlapSphere(MusicPlayerRun.GetPlayer().transform.position, GoalKeeperDistance, 134217728);
+        for (int i = 0; i < senseColliders.Length; i++)
         {
-            EnvSenseTrigger trigger = colliders2[i].GetComponent<EnvSenseTrigger>();
+            EnvSenseTrigger trigger = senseColliders[i].GetComponent<EnvSenseTrigger>();
             if (trigger != null && trigger.TriggerParent)
             {
                 EnvPropES_colourbar nodeBase = trigger.TriggerParent.GetComponent<EnvPropES_colourbar>();
@@ -202,15 +202,15 @@ public class EnvSectionAssist
     static public void RefreshAssist(int lastIndex, int curIndex)
     {
         // The dictionary indexer throws KeyNotFoundException if either index has no entry.
-        string lobj = EnvWorldAssistResource.WorldAssistObj[lastIndex.ToString()].EID;
-        string nextlobj = EnvWorldAssistResource.WorldAssistObj[curIndex.ToString()].EID;
-        List<EnvSpawnDic_PRS> prs = EnvSection.GetProp_PRS(lobj);
+        string lastAssistId = EnvWorldAssistResource.WorldAssistObj[lastIndex.ToString()].EID;
+        string curAssistId = EnvWorldAssistResource.WorldAssistObj[curIndex.ToString()].EID;
+        List<EnvSpawnDic_PRS> prs = EnvSection.GetProp_PRS(lastAssistId);
         // The positions, rotations and scales must be read before recycling, because recycling
         // removes the props they are taken from.
-        EnvSection.PropRecycle_Name(lobj);
+        EnvSection.PropRecycle_Name(lastAssistId);
         foreach (var tmp in prs)
         {
-            EnvSection.CreateProp(nextlobj, "0",
+            EnvSection.CreateProp(curAssistId, "0",
                 tmp._position, tmp._rotation, tmp._scale);
         }
     }
