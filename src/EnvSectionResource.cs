@@ -257,9 +257,9 @@ public class EnvSectionResource
         {
             EnvSpawnDic.Instance.SpawnRoad(data.Index, _unitPathScene[data.Index].Path, false, int.Parse(data.Count));
         }
-        foreach (SectionInfoData data2 in _sectionPropLoad)
+        foreach (SectionInfoData data in _sectionPropLoad)
         {
-            EnvSpawnDic.Instance.SpawnProp(data2.Index, _unitPathScene[data2.Index].Path, false, int.Parse(data2.Count));
+            EnvSpawnDic.Instance.SpawnProp(data.Index, _unitPathScene[data.Index].Path, false, int.Parse(data.Count));
         }
     }
 }

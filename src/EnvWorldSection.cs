@@ -25,9 +25,9 @@ public class EnvWorldSection{
 	public static void InitLoadPlaneA_1(){
 
 		// Throws if the role table failed to load and is null.
-		foreach (KeyValuePair<string, WorldRoleObjData> da in EnvWorldAssistResource.WorldRoleObj) {
+		foreach (KeyValuePair<string, WorldRoleObjData> role in EnvWorldAssistResource.WorldRoleObj) {
 
-			MusicPlayerRunResource.GetPlayerResource (da.Value.Path);
+			MusicPlayerRunResource.GetPlayerResource (role.Value.Path);
 		}
 
 	}
