@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class EnvSectionManager : MonoBehaviour
 {
-    public EnvSectionManager()
-    {
-    }
-
     public static EnvSectionManager Instance
     {
         get
