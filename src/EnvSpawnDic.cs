@@ -41,10 +41,10 @@ public class EnvSpawnDic
 
     private void CreateIt()
     {
-        this.CreateEnvDicParent(ref this._dicParent, "EnvDic");
-        this.CreatePropDicParent(ref this._dicParent, ref this._propParent, "PropName");
+        this.CreateEnvDicParent(ref this._dicParent, DicName);
+        this.CreatePropDicParent(ref this._dicParent, ref this._propParent, PropName);
         this.CreatePropDicParent(ref this._dicParent, ref this._effectParent, EffectName);
-        this.CreatePropDicParent(ref this._dicParent, ref this._roadParent, "RoadName");
+        this.CreatePropDicParent(ref this._dicParent, ref this._roadParent, RoadName);
     }
 
     public void Release()
@@ -58,12 +58,12 @@ public class EnvSpawnDic
     {
         if (tf == null)
         {
-            GameObject obj2 = new GameObject(name);
-            obj2.transform.localPosition = Vector3.zero;
-            obj2.transform.localEulerAngles = Vector3.zero;
-            obj2.transform.localScale = Vector3.one;
-            tf = obj2.transform;
-            Object.DontDestroyOnLoad(obj2);
+            GameObject parentObj = new GameObject(name);
+            parentObj.transform.localPosition = Vector3.zero;
+            parentObj.transform.localEulerAngles = Vector3.zero;
+            parentObj.transform.localScale = Vector3.one;
+            tf = parentObj.transform;
+            Object.DontDestroyOnLoad(parentObj);
         }
     }
 
@@ -71,12 +71,12 @@ public class EnvSpawnDic
     {
         if (tf == null)
         {
-            GameObject obj2 = new GameObject(name);
-            obj2.transform.localPosition = Vector3.zero;
-            obj2.transform.localEulerAngles = Vector3.zero;
-            obj2.transform.localScale = Vector3.one;
-            obj2.transform.SetParent(tfparent);
-            tf = obj2.transform;
+            GameObject parentObj = new GameObject(name);
+            parentObj.transform.localPosition = Vector3.zero;
+            parentObj.transform.localEulerAngles = Vector3.zero;
+            parentObj.transform.localScale = Vector3.one;
+            parentObj.transform.SetParent(tfparent);
+            tf = parentObj.transform;
         }
     }
 
@@ -104,14 +104,14 @@ public class EnvSpawnDic
             }
             for (int i = 0; i < count; i++)
             {
-                GameObject porotype = (GameObject) Object.Instantiate(dicGo[path]);
-                porotype.name = name;
-                porotype.transform.SetParent(parent);
-                transform = porotype.transform;
+                GameObject instance = Object.Instantiate(dicGo[path]);
+                instance.name = name;
+                instance.transform.SetParent(parent);
+                transform = instance.transform;
                 transform.gameObject.SetActive(active);
                 // The key is the object's hash code. Despawn_Destory looks instances up with the
                 // same key.
-                dicTf.Add(porotype.GetHashCode(), porotype.transform);
+                dicTf.Add(instance.GetHashCode(), instance.transform);
             }
         }
         else
@@ -128,10 +128,10 @@ public class EnvSpawnDic
         {
             list.Add(pair.Key);
         }
-        foreach (int num in list)
+        foreach (int key in list)
         {
-            Object.Destroy(dicTf[num].gameObject);
-            dicTf.Remove(num);
+            Object.Destroy(dicTf[key].gameObject);
+            dicTf.Remove(key);
         }
         list.Clear();
         dicTf.Clear();
