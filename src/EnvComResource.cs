@@ -33,7 +33,7 @@ public class EnvComResource
 		return ResourceDic[ResourceName];
 	}
 	public static Communication GetCom(Transform tfNode = null){
-		GameObject root =(GameObject)GameObject.Instantiate(GetComResource(),tfNode,true);
+		GameObject root =GameObject.Instantiate(GetComResource(),tfNode,true);
 		root.transform.name = ResourceName;
 		root.transform.localPosition = Vector3.zero;
 		root.transform.localEulerAngles = Vector3.zero;
