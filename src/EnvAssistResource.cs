@@ -500,48 +500,48 @@ public class EnvAssistResource
                 // Each "|"-separated entry yields one element in order, so list indices follow the
                 // configured command order; an empty MotionCommands string still gives one
                 // element, the Idle fallback.
-                string[] datas = item.Value.MotionCommands.Split('|');
-                foreach (var item1 in datas)
+                string[] entries = item.Value.MotionCommands.Split('|');
+                foreach (var entry in entries)
                 {
                     MotionCommandIDDataExtent t = new MotionCommandIDDataExtent();
-                    string[] data1 = item1.Split(':');
+                    string[] fields = entry.Split(':');
                     // A well-formed entry is exactly five ":"-separated fields: animation name,
                     // time, bracketed direction, speed and control mode; any other count falls
                     // back to Idle.
-                    if (data1.Length == 5)
+                    if (fields.Length == 5)
                     {
-                        string sss = data1[2];
+                        string directionText = fields[2];
                         // The direction field must carry brackets around its components, so
                         // anything of three characters or fewer cannot hold a vector and falls
                         // back to Idle.
-                        if (sss.Length > 3)
+                        if (directionText.Length > 3)
                         {
                             // [x, x, x]
-                            sss = sss.Substring(0, sss.Length - 1);
+                            directionText = directionText.Substring(0, directionText.Length - 1);
                             // x, x, x
-                            sss = sss.Substring(1, sss.Length - 1);
+                            directionText = directionText.Substring(1, directionText.Length - 1);
                             // After both brackets are stripped, "[1,0,0]" becomes "1,0,0", which
                             // splits into three components.
-                            string[] data2 = sss.Split(',');
-                            if (data2.Length == 3)
+                            string[] axes = directionText.Split(',');
+                            if (axes.Length == 3)
                             {
                                 // Components all within 0.1 of zero are snapped to an exact zero
                                 // vector, so "[0.05,-0.02,0]" yields Vector3.zero rather than a
                                 // tiny drift direction.
-                                if (Mathf.Abs(float.Parse(data2[0], CultureInfo.InvariantCulture)) < 0.1f && Mathf.Abs(float.Parse(data2[1], CultureInfo.InvariantCulture)) < 0.1f && Mathf.Abs(float.Parse(data2[2], CultureInfo.InvariantCulture)) < 0.1f)
+                                if (Mathf.Abs(float.Parse(axes[0], CultureInfo.InvariantCulture)) < 0.1f && Mathf.Abs(float.Parse(axes[1], CultureInfo.InvariantCulture)) < 0.1f && Mathf.Abs(float.Parse(axes[2], CultureInfo.InvariantCulture)) < 0.1f)
                                 {
                                     t.Direction = Vector3.zero;
                                 }
                                 else
                                 {
-                                    t.Direction = new Vector3(float.Parse(data2[0], CultureInfo.InvariantCulture), float.Parse(data2[1], CultureInfo.InvariantCulture), float.Parse(data2[2], CultureInfo.InvariantCulture));
+                                    t.Direction = new Vector3(float.Parse(axes[0], CultureInfo.InvariantCulture), float.Parse(axes[1], CultureInfo.InvariantCulture), float.Parse(axes[2], CultureInfo.InvariantCulture));
                                 }
-                                t.AniName = data1[0];
+                                t.AniName = fields[0];
                                 // float.Parse and int.Parse throw on malformed numbers, so a bad
                                 // number aborts the whole build instead of falling back to Idle.
-                                t.Time = float.Parse(data1[1], CultureInfo.InvariantCulture);
-                                t.Speed = float.Parse(data1[3], CultureInfo.InvariantCulture);
-                                t.CtlMode = int.Parse(data1[4]);
+                                t.Time = float.Parse(fields[1], CultureInfo.InvariantCulture);
+                                t.Speed = float.Parse(fields[3], CultureInfo.InvariantCulture);
+                                t.CtlMode = int.Parse(fields[4]);
                             }
                             else
                             {
