@@ -139,20 +139,20 @@ public class ShaderDeformManager
         List<string> tempStringId = new List<string>();
         foreach (string tempStr in tempArrayStr)
         {
-            string[] tempArrayStr2 = tempStr.Split('*');
-            int randomValue = UnityEngine.Random.Range(0, tempArrayStr2.Length);
-            tempStringId.Add(tempArrayStr2[randomValue]);
+            string[] slotIds = tempStr.Split('*');
+            int randomValue = UnityEngine.Random.Range(0, slotIds.Length);
+            tempStringId.Add(slotIds[randomValue]);
         }
 
         foreach (string tempStr in tempStringId)
         {
             if (EnvAssistResource.ShaderDeformId.ContainsKey("" + tempStr))
             {
-                EnvShaderDeformIDData tempData2 = EnvAssistResource.ShaderDeformId[tempStr];
-                string[] tempStr3 = tempData2.ScriptData.Split('|');
-                foreach (string tempStr4 in tempStr3)
+                EnvShaderDeformIDData idData = EnvAssistResource.ShaderDeformId[tempStr];
+                string[] stepStrs = idData.ScriptData.Split('|');
+                foreach (string stepStr in stepStrs)
                 {
-                    _shaderDeformList.Add(new ShaderDeform(tempStr4));
+                    _shaderDeformList.Add(new ShaderDeform(stepStr));
                 }
             }
         }
