@@ -636,16 +636,16 @@ public static class EnvAssistData
 		{
            
 			var curMnLightMapParent = new LightMapDataManager();
-			var curKeyList = new List<LightMapList>();
+			var curLightMapList = new List<LightMapList>();
 			// No sorting here, so the list order follows dictionary enumeration and may differ
 			// between saves.
 			foreach (var key in idm.Keys)
 			{
-				curKeyList.Add(idm[key]);
+				curLightMapList.Add(idm[key]);
 			}
 			// lstLightMapParent becomes the first root member, which LoadJson_LightMap reads as
 			// jsonData[0].
-			curMnLightMapParent.lstLightMapParent = curKeyList;
+			curMnLightMapParent.lstLightMapParent = curLightMapList;
 
 			LoadJsonBase.SaveDataPath(JsonMapper.ToJson(curMnLightMapParent), LightMapPath);
 		}

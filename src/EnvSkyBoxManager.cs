@@ -177,23 +177,23 @@ public class EnvSkyBoxManager : MonoBehaviour
             _skyId = skyIdIndex;
             // SkyObjectName has seven entries, one more than the fog tables, so index 6 has a sky
             // object but no fog data.
-            string skybBoxName = EnvSkyBoxGlobalData.SkyObjectName[int.Parse(skyIdIndex)];
+            string skyBoxName = EnvSkyBoxGlobalData.SkyObjectName[int.Parse(skyIdIndex)];
 
-            if (!_skyObjDic.ContainsKey(skybBoxName))
+            if (!_skyObjDic.ContainsKey(skyBoxName))
             {
-                GameObject go = Resources.Load(skybBoxName) as GameObject;
+                GameObject go = Resources.Load(skyBoxName) as GameObject;
                 // A failed load is not cached, so the next call with the same name tries
                 // Resources.Load again.
                 if (go != null)
                 {
-                    _skyObjDic.Add(skybBoxName, go);
+                    _skyObjDic.Add(skyBoxName, go);
                 }
             }
-            if (_skyObjDic.ContainsKey(skybBoxName))
+            if (_skyObjDic.ContainsKey(skyBoxName))
             {
                 // Instantiated without a parent first, then reparented and reset to local origin
                 // so it sits exactly at this transform.
-                curSkyObj = Instantiate(_skyObjDic[skybBoxName], null, true);
+                curSkyObj = Instantiate(_skyObjDic[skyBoxName], null, true);
 
                 if (curSkyObj != null)
                 {

@@ -24,8 +24,8 @@ public class EnvWorldAssistData
         {
             WorldRoleObj newWorldRoleObj = new WorldRoleObj();
             newWorldRoleObj.ID = jsonData[0][i]["ID"].ToString();
-            JsonData DataPackJson = jsonData[0][i]["Data"];
-            newWorldRoleObj.Data.Path = DataPackJson["Path"].ToString();
+            JsonData rowData = jsonData[0][i]["Data"];
+            newWorldRoleObj.Data.Path = rowData["Path"].ToString();
             newWorldRoleObjData.Add(newWorldRoleObj.ID, newWorldRoleObj.Data);
         }
 
@@ -47,9 +47,9 @@ public class EnvWorldAssistData
         {
             WorldAssistObj newWorldAssistObj = new WorldAssistObj();
             newWorldAssistObj.ID = jsonData[0][i]["ID"].ToString();
-            JsonData DataPackJson = jsonData[0][i]["Data"];
-            newWorldAssistObj.Data.Path = DataPackJson["Path"].ToString();
-            newWorldAssistObj.Data.EID = DataPackJson["EID"].ToString();
+            JsonData rowData = jsonData[0][i]["Data"];
+            newWorldAssistObj.Data.Path = rowData["Path"].ToString();
+            newWorldAssistObj.Data.EID = rowData["EID"].ToString();
             newWorldAssistObjData.Add(newWorldAssistObj.ID, newWorldAssistObj.Data);
         }
 
