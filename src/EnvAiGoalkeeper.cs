@@ -40,7 +40,7 @@ public class EnvAiGoalkeeper : EnvAiBase
         float distanceMin = 10.0f;
         // Cleared first, so with no path nearby the figure stays put.
         pathCreator = null;
-        Collider[] hitColliders = Physics.OverlapSphere(transform.position, DetectionDistance, 1 << 26);
+        Collider[] hitColliders = Physics.OverlapSphere(transform.position, DetectionDistance, 1 << EnvSectionGlobalData.PathLayer);
         for (int i = 0; i < hitColliders.Length; i++)
         {
             EnvPathTrigger triggerNodeOne = hitColliders[i].GetComponent<EnvPathTrigger>();

@@ -78,7 +78,7 @@ public class EnvAiGoalkeeper2 : EnvAiBase
         {
             float distanceMin = 5.0f;
             pathCreator = null;
-            Collider[] hitColliders = Physics.OverlapSphere(transform.position, PathDetectionDistance, 1 << 26);
+            Collider[] hitColliders = Physics.OverlapSphere(transform.position, PathDetectionDistance, 1 << EnvSectionGlobalData.PathLayer);
             for (int i = 0; i < hitColliders.Length; i++)
             {
                 EnvPathTrigger triggerNodeOne = hitColliders[i].GetComponent<EnvPathTrigger>();
@@ -226,7 +226,7 @@ public class EnvAiGoalkeeper2 : EnvAiBase
             // AiControl 1 makes the keeper react to a ball on layer 11 within AiDistance.
             if (AiControl == 1)
             {
-                Collider[] hitColliders = Physics.OverlapSphere(transform.position, AiDistance, 1 << 11);
+                Collider[] hitColliders = Physics.OverlapSphere(transform.position, AiDistance, 1 << EnvSectionGlobalData.PropLayer);
                 for (int i = 0; i < hitColliders.Length; i++)
                 {
                     EnvLinkABallTrigger triggerNodeOne = hitColliders[i].GetComponent<EnvLinkABallTrigger>();

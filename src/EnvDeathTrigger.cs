@@ -8,7 +8,7 @@ public class EnvDeathTrigger : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         // Only the player's death-centre collider on layer 8 counts as a death hit.
-        if (other.gameObject.layer == 8 && other.gameObject.tag.Equals("Player_DeathCenter"))//人物的中心点
+        if (other.gameObject.layer == EnvSectionGlobalData.CharacterLayer && other.gameObject.tag.Equals("Player_DeathCenter"))//人物的中心点
         {
             if (TriggerParent != null)
             {

@@ -7,7 +7,7 @@ public class EnvGoalKeeperTrigger : MonoBehaviour
     void OnTriggerEnter (Collider other)
     {
         //此处为被打中的触发器
-        if (other.gameObject.layer == 11)
+        if (other.gameObject.layer == EnvSectionGlobalData.PropLayer)
         {
             var linkTrigger = other.GetComponent<EnvLinkABallTrigger>();
             if (linkTrigger != null && linkTrigger.TriggerParent != null)

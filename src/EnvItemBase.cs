@@ -10,7 +10,7 @@ public class EnvItemBase : EnvNodeBase
     public float InitDistance = 10.0f;
     public bool UseOneTime = true;
     private readonly Vector3 _rayCheckOffset = EnvSectionGlobalData.GroundCheckOffset;
-    private readonly float _rayCheckDistance = 400;
+    private readonly float _rayCheckDistance = EnvSectionGlobalData.GroundCheckDistance;
 
     private bool _initFlag = false;
     private float _distanceVisible = 0.0f;

@@ -9,7 +9,7 @@ public class EnvLinkABallTrigger : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         // Layer 8 with the prop-centre tag: the player reaches the ball and picks it up.
-        if (other.gameObject.layer == 8 && other.gameObject.tag.Equals("Player_PropCenter"))//人物的中心点
+        if (other.gameObject.layer == EnvSectionGlobalData.CharacterLayer && other.gameObject.tag.Equals("Player_PropCenter"))//人物的中心点
         {
             if (TriggerParent != null)
             {
@@ -34,7 +34,7 @@ public class EnvLinkABallTrigger : MonoBehaviour
                 t.GetIt();
             }
         }
-        else if (other.gameObject.layer == 20)//触发器
+        else if (other.gameObject.layer == EnvSectionGlobalData.PropAdvancedLayer)//触发器
         {
             if (other.GetComponent<EnvTriggerBase>() != null)
             {
@@ -72,7 +72,7 @@ public class EnvLinkABallTrigger : MonoBehaviour
                 }
             }
         }
-        else if (other.gameObject.layer == 15)
+        else if (other.gameObject.layer == EnvSectionGlobalData.AiLayer)
         {
             if (TriggerParent != null)
             {
@@ -84,7 +84,7 @@ public class EnvLinkABallTrigger : MonoBehaviour
                 }
             }
         }
-        else if (other.gameObject.layer == 12)
+        else if (other.gameObject.layer == EnvSectionGlobalData.ObstacleLayer)
         {
             if (TriggerParent != null)
             {

@@ -7,7 +7,7 @@ public class EnvObstacle2Trigger : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         // Ball trigger entering an obstacle passes the ball's velocity to the obstacle.
-        if (other.gameObject.layer == 11)//单个碰撞区域层
+        if (other.gameObject.layer == EnvSectionGlobalData.PropLayer)//单个碰撞区域层
         {
             var linkAABall = other.GetComponent<EnvLinkABallTrigger>();
             if (linkAABall != null && linkAABall.TriggerParent != null)

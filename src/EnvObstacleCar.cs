@@ -143,7 +143,7 @@ public class EnvObstacleCar : EnvObstacle {
                 if (HookPointList[i] != null) {
                     // Layer mask 2048 means only layer 11 is tested for coins around each hook
                     // point.
-                    Collider[] colliderArr = Physics.OverlapSphere(HookPointList[i].position, HookDistance, 2048);
+                    Collider[] colliderArr = Physics.OverlapSphere(HookPointList[i].position, HookDistance, 1 << EnvSectionGlobalData.PropLayer);
                     if (colliderArr.Length > 0) {
                         for (int j = 0; j < colliderArr.Length; j++) {
                             EnvPropTrigger propTrigger = colliderArr[j].transform.GetComponent<EnvPropTrigger>();
@@ -206,7 +206,7 @@ public class EnvObstacleCar : EnvObstacle {
             if (UseGround && _checkUseGround && _checkGroundState == 0) {
                 // Layer mask 1024 means only layer 10 is treated as ground. The ray length is 10
                 // units below the car.
-                RaycastHit[] hitRayArr = Physics.RaycastAll(transform.position, Vector3.down, CheckGroundDistance, 1024);
+                RaycastHit[] hitRayArr = Physics.RaycastAll(transform.position, Vector3.down, CheckGroundDistance, 1 << EnvSectionGlobalData.GroundLayer);
                 if (hitRayArr.Length > 0) {
                     // The snap happens on the first frame that finds ground and never again. The Y
                     // value comes from the hit object's transform, not from the hit point.

@@ -15,7 +15,7 @@ public class EnvObstacleTrigger : MonoBehaviour
     {
         // Only the layer 8 collider tagged Player_ObstacleCenter counts, and only while
         // TriggerParent is set.
-        if (other.gameObject.layer == 8 && other.gameObject.tag.Equals("Player_ObstacleCenter") && TriggerParent != null)
+        if (other.gameObject.layer == EnvSectionGlobalData.CharacterLayer && other.gameObject.tag.Equals("Player_ObstacleCenter") && TriggerParent != null)
         {
             var envNodeBase = TriggerParent.GetComponent<EnvNodeBase>();
             if (envNodeBase == null) return;

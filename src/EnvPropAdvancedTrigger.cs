@@ -12,7 +12,7 @@ public class EnvPropAdvancedTrigger : EnvTriggerBase
     private void OnTriggerEnter(Collider other)
     {
         // Any layer 11 collider fires this, whatever its tag.
-        if (other.gameObject.layer == 11)
+        if (other.gameObject.layer == EnvSectionGlobalData.PropLayer)
         {
             TriggetIt(other);
         }

@@ -20,14 +20,14 @@ public class EnvPropTrigger : MonoBehaviour
     {
         Debug.LogError("xxzzzyyy OnTriggerEnter");
         // Player collection needs layer 8 and the Player_PropCenter tag.
-        if (PlayerCanUseIt&&other.gameObject.layer == 8 && other.gameObject.tag.Equals("Player_PropCenter"))
+        if (PlayerCanUseIt&&other.gameObject.layer == EnvSectionGlobalData.CharacterLayer && other.gameObject.tag.Equals("Player_PropCenter"))
         {
             TriggerIt(other);
         }
 
 
         //AI吃道具
-        if (AiCanUseIt && other.gameObject.layer == 15 && other.gameObject.tag.Equals("Ai_PropCenter"))
+        if (AiCanUseIt && other.gameObject.layer == EnvSectionGlobalData.AiLayer && other.gameObject.tag.Equals("Ai_PropCenter"))
         {
             // AI collection needs layer 15 and the Ai_PropCenter tag. A collider has one layer, so
             // at most one branch runs per contact.

@@ -18,7 +18,7 @@ public class EnvRoadTrigger : MonoBehaviour
     }
     private void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.layer == 8 && other.gameObject.tag.Equals("Player_PropCenter"))
+        if (other.gameObject.layer == EnvSectionGlobalData.CharacterLayer && other.gameObject.tag.Equals("Player_PropCenter"))
         {
             // Disabled on the player's contact, so it fires at most once per enable.
             var box = transform.GetComponent<BoxCollider>();
