@@ -12,19 +12,19 @@ public class EnvDeathTrigger : MonoBehaviour
         {
             if (TriggerParent != null)
             {
-                var t = TriggerParent.GetComponent<EnvNodeBase>();
+                var node = TriggerParent.GetComponent<EnvNodeBase>();
                 // The player is hurt only when the parent is an EnvNodeBase.
-                if (t == null) { return; }
+                if (node == null) { return; }
 
-                var e = other.GetComponent<EnvPlayerCenterCollider>();
-                if (e != null)
+                var centerCollider = other.GetComponent<EnvPlayerCenterCollider>();
+                if (centerCollider != null)
                 {
-                    e.DeathHurt();
+                    centerCollider.DeathHurt();
                 }
 
                 // The node is collected after the death hit whether or not the other collider had
                 // an EnvPlayerCenterCollider.
-                t.GetIt();
+                node.GetIt();
             }
         }
     }

@@ -12,14 +12,14 @@ public class EnvGoalKeeperTrigger : MonoBehaviour
             var linkTrigger = other.GetComponent<EnvLinkABallTrigger>();
             if (linkTrigger != null && linkTrigger.TriggerParent != null)
             {
-                var t = linkTrigger.TriggerParent.GetComponent<EnvPropLinkABall>();
+                var ball = linkTrigger.TriggerParent.GetComponent<EnvPropLinkABall>();
                 // GetComponent result is used without a null check, so the parent must carry
                 // EnvPropLinkABall.
-                if (t.PropType == EnvPropType.LinkABall)
+                if (ball.PropType == EnvPropType.LinkABall)
                 {
                     // The keeper receives the ball's current velocity as the strike.
-                    var f = TriggerParent.GetComponent<EnvAiGoalkeeper2>();
-                    f.StrikeIt(t.GetVelocity());
+                    var keeper = TriggerParent.GetComponent<EnvAiGoalkeeper2>();
+                    keeper.StrikeIt(ball.GetVelocity());
                 }
             }
         }

@@ -13,25 +13,25 @@ public class EnvLinkABallTrigger : MonoBehaviour
         {
             if (TriggerParent != null)
             {
-                var t = TriggerParent.GetComponent<EnvNodeBase>();
-                if (t == null) { return; }
+                var node = TriggerParent.GetComponent<EnvNodeBase>();
+                if (node == null) { return; }
 
-                var e = other.GetComponent<EnvPlayerCenterCollider>();
-                if (e != null)
+                var centerCollider = other.GetComponent<EnvPlayerCenterCollider>();
+                if (centerCollider != null)
                 {
 
                     // Only LinkABall forwards data to the player, passing the ball's world
                     // position and rotation.
-                    switch (t.PropType)
+                    switch (node.PropType)
                     {
                         case EnvPropType.LinkABall:
-                            e.GetPropTypeData(t.PropType, t.BaseData, TriggerParent.position, TriggerParent.eulerAngles);
+                            centerCollider.GetPropTypeData(node.PropType, node.BaseData, TriggerParent.position, TriggerParent.eulerAngles);
                             break;
                     }
                 }
                 //触碰到本体，进行关闭
                 //直接进行放置。
-                t.GetIt();
+                node.GetIt();
             }
         }
         else if (other.gameObject.layer == EnvSectionGlobalData.PropAdvancedLayer)//触发器
@@ -76,11 +76,11 @@ public class EnvLinkABallTrigger : MonoBehaviour
         {
             if (TriggerParent != null)
             {
-                var t = TriggerParent.GetComponent<EnvPropLinkABall>();
+                var ball = TriggerParent.GetComponent<EnvPropLinkABall>();
 
-                if (t != null)
+                if (ball != null)
                 {
-                    t.StrikeAI();
+                    ball.StrikeAI();
                 }
             }
         }
@@ -88,11 +88,11 @@ public class EnvLinkABallTrigger : MonoBehaviour
         {
             if (TriggerParent != null)
             {
-                var t = TriggerParent.GetComponent<EnvPropLinkABall>();
+                var ball = TriggerParent.GetComponent<EnvPropLinkABall>();
 
-                if (t != null)
+                if (ball != null)
                 {
-                    t.StrikeObstacle();
+                    ball.StrikeObstacle();
                 }
             }
         }

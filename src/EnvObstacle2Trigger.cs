@@ -9,10 +9,10 @@ public class EnvObstacle2Trigger : MonoBehaviour
         // Ball trigger entering an obstacle passes the ball's velocity to the obstacle.
         if (other.gameObject.layer == EnvSectionGlobalData.PropLayer)//单个碰撞区域层
         {
-            var linkAABall = other.GetComponent<EnvLinkABallTrigger>();
-            if (linkAABall != null && linkAABall.TriggerParent != null)
+            var linkTrigger = other.GetComponent<EnvLinkABallTrigger>();
+            if (linkTrigger != null && linkTrigger.TriggerParent != null)
             {
-                var envABall = linkAABall.TriggerParent.GetComponent<EnvPropLinkABall>();
+                var envABall = linkTrigger.TriggerParent.GetComponent<EnvPropLinkABall>();
                 // The ball component and the EnvObstacle2 on TriggerParent are used without null
                 // checks, so both must be present.
                 if (envABall.PropType == EnvPropType.LinkABall)
