@@ -104,13 +104,13 @@ public class EnvAiGoalkeeper2 : EnvAiBase
         _beginIt = true;
     }
 
-    public void StrikeIt(Vector3 v3)
+    public void StrikeIt(Vector3 velocity)
     {
         if (_beginIt)
         {
             // Turns by the signed angle between the flattened hit direction and +Z, added to the
             // current rotation.
-            Vector3 newDir = Vector3.ProjectOnPlane(v3.normalized, Vector3.up);
+            Vector3 newDir = Vector3.ProjectOnPlane(velocity.normalized, Vector3.up);
             //计算和z轴的夹角
             var newAngle = Vector3.Angle(newDir, Vector3.forward);
             //计算旋转朝向
@@ -235,9 +235,9 @@ public class EnvAiGoalkeeper2 : EnvAiBase
                         var baseNodeTemp = triggerNodeOne.TriggerParent.GetComponent<EnvNodeBase>();
                         if (baseNodeTemp != null && baseNodeTemp.PropType == EnvPropType.LinkABall)
                         {
-                            // temp is 1..100, so a dive toward the ball's side happens with chance
+                            // roll is 1..100, so a dive toward the ball's side happens with chance
                             // (AiSuccess-1)%.
-                            int temp = UnityEngine.Random.Range(1, 101);
+                            int roll = UnityEngine.Random.Range(1, 101);
                             // Reacts once; scripted motion stops after the dive.
                             _beginIt = false;
 
@@ -245,7 +245,7 @@ public class EnvAiGoalkeeper2 : EnvAiBase
                             {
                                 if (animator != null)
                                 {
-                                    if (temp < AiSuccess)
+                                    if (roll < AiSuccess)
                                     {
                                         animator.SetTrigger("LeftPounce");
                                     }
@@ -259,7 +259,7 @@ public class EnvAiGoalkeeper2 : EnvAiBase
                             {
                                 if (animator != null)
                                 {
-                                    if (temp < AiSuccess)
+                                    if (roll < AiSuccess)
                                     {
                                         animator.SetTrigger("RightPounce");
                                     }

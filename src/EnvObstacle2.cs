@@ -31,14 +31,14 @@ public class EnvObstacle2: EnvItemBase
    /// <summary>
    /// Only the first hit after VisibleBegine has effect; later hits are ignored.
    /// </summary>
-   public void StrikeIt(Vector3 v3)
+   public void StrikeIt(Vector3 velocity)
    {
       if (_beginIt)
       {
 
          if (UseRotationAni)
          {
-            Vector3 newDir = Vector3.ProjectOnPlane(v3.normalized, Vector3.up);
+            Vector3 newDir = Vector3.ProjectOnPlane(velocity.normalized, Vector3.up);
             //计算和z轴的夹角
             var newAngle = Vector3.Angle(newDir, Vector3.forward);
             //计算旋转朝向
