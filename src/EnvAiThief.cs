@@ -13,7 +13,7 @@ public class EnvAiThief : EnvAiBase
     public float MaxGeneratorTime = 0.5f;
     private float curGeneratorTime = 0.0f;
 
-    private Vector3 _localPos;
+    private Vector3 _startPos;
     private bool _beginFlag = false;
     /// <summary>
     /// Never set false here, so movement depends on UseMove alone.
@@ -31,7 +31,7 @@ public class EnvAiThief : EnvAiBase
     {
         base.VisibleBegine();
         _beginFlag = true;
-        _localPos = transform.position;
+        _startPos = transform.position;
     }
 
 
@@ -54,7 +54,7 @@ public class EnvAiThief : EnvAiBase
 
 
             // Measured on world z only, from where it first became visible.
-            if (transform.position.z - _localPos.z > DisappearDistance)
+            if (transform.position.z - _startPos.z > DisappearDistance)
             {
                 EnvSection.PropRecycle(this.gameObject);
             }
