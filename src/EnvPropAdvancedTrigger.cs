@@ -14,10 +14,10 @@ public class EnvPropAdvancedTrigger : EnvTriggerBase
         // Any layer 11 collider fires this, whatever its tag.
         if (other.gameObject.layer == EnvSectionGlobalData.PropLayer)
         {
-            TriggetIt(other);
+            TriggerIt(other);
         }
     }
-    private void TriggetIt(Collider other)
+    private void TriggerIt(Collider other)
     {
         if (TriggerParent != null)
         {
