@@ -51,7 +51,6 @@ public class EnvRoadBase : EnvNodeBase
         // Expects four '|'-separated floats, e.g. "0.5|0.5|0|0.25"; fewer parts throw
         // IndexOutOfRangeException.
         string[] strPos = _pos.Split('|');
-        Vector4 vecPos = new Vector4(float.Parse(strPos[0], CultureInfo.InvariantCulture), float.Parse(strPos[1], CultureInfo.InvariantCulture), float.Parse(strPos[2], CultureInfo.InvariantCulture), float.Parse(strPos[3], CultureInfo.InvariantCulture));
-        return vecPos;
+        return new Vector4(float.Parse(strPos[0], CultureInfo.InvariantCulture), float.Parse(strPos[1], CultureInfo.InvariantCulture), float.Parse(strPos[2], CultureInfo.InvariantCulture), float.Parse(strPos[3], CultureInfo.InvariantCulture));
     }
 }
