@@ -14,7 +14,7 @@ public class MusicRebornPanel : UIBase
     /// <summary>
     /// Seconds the revive offer stays up before the restart button appears as well.
     /// </summary>
-    private float MaxCountDownTime = 5;
+    private float MaxCountDownTime = UICtlGlobal.RebornCountDownTime;
     private bool _useCountDown;
 
     public Animator CountDownAni;

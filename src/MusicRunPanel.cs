@@ -257,7 +257,7 @@ public class MusicRunPanel : UIBase, ISectionList, IShootBall, IRewardList
             _curRunTime += Time.deltaTime;
             // Ready delay of 0.5 s. On a first show the player must tap start; if _isAgain is set,
             // play resumes on its own.
-            if(_curRunTime > 0.5f)
+            if(_curRunTime > UICtlGlobal.UsePreReadyTime)
             {
                 _curRunTime = 0;
                 _isStart = true;

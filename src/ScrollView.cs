@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class ScrollView : MonoBehaviour {
 
-    private const int MaxScrollImageCount = 12;
+    private const int MaxScrollImageCount = UICtlGlobal.MaxScrollViewCount;
 
     private ScrollViewButton _btnRole;
     private ScrollViewButton _btnProp;

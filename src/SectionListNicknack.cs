@@ -23,20 +23,20 @@ public class SectionListNicknack : MonoBehaviour {
     private float _sectionImageSpacing;
     private float _sectionImageWidth;
 
-    private float MaxSectionChangeTime = 2;
+    private float MaxSectionChangeTime = UICtlGlobal.SectionMaxSectionTime;
     private bool _useSectionChange;
     private float _curSectionChangeTime;
 
-    private float MaxLevelChangeTime = 2;
+    private float MaxLevelChangeTime = UICtlGlobal.SectionMaxLevelTime;
     private bool _useLevelChange;
     private float _curLevelChangeTime;
 
     private int _curSection;
     private int _maxSection;
-    private const int MaxUiSection = 5;
+    private const int MaxUiSection = UICtlGlobal.SectionMaxInit;
     private int _localMaxUiSection;
     
-    private float UITextHeight = -200;
+    private float UITextHeight = UICtlGlobal.SectionUiTextHeight;
 
     private int _type;
 
@@ -146,7 +146,7 @@ public class SectionListNicknack : MonoBehaviour {
         // labels sit 225 to either side.
         float SectionWidth = (_sectionImageSpacing + _sectionImageWidth) * _maxSection;
         
-        float tempV = (SectionWidth/2.0f) + 100;
+        float tempV = (SectionWidth/2.0f) + UICtlGlobal.SectionUiTextOffsetX;
         _leftText.SetAnchoredPosition(new Vector3(-tempV, UITextHeight, 0));
         _rightText.SetAnchoredPosition(new Vector3(tempV, UITextHeight, 0));
 
