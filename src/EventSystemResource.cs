@@ -40,8 +40,7 @@ public class EventSystemResource
     {
         // With tfNode null the copy sits at the scene root; worldPositionStays true keeps its
         // world pose when parented.
-        var obj = Object.Instantiate(GetEventSystemResource(), tfNode, true);
-        return obj;
+        return Object.Instantiate(GetEventSystemResource(), tfNode, true);
     }
 
 }

@@ -16,7 +16,7 @@ public class MusicCamera
     {
         if (_cameraController == null)
         {
-            GameObject go = GameObject.Instantiate((GameObject)Resources.Load(ResourcePath), null, true) as GameObject;
+            GameObject go = GameObject.Instantiate((GameObject)Resources.Load(ResourcePath), null, true);
             go.transform.localPosition = MusicPlayerRunControllerGlobalData.PlayerOffsetPosition;
             go.transform.localScale = Vector3.one;
             go.transform.localEulerAngles = Vector3.zero;

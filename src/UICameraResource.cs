@@ -46,7 +46,6 @@ public class UICameraResource
     {
         // Passing true keeps the prefab's world position when parenting under tfNode; with a null
         // node the instance sits at the scene root.
-        GameObject go = UnityEngine.Object.Instantiate(GetUICameraResource(), tfNode, true);
-        return go;
+        return UnityEngine.Object.Instantiate(GetUICameraResource(), tfNode, true);
     }
 }
