@@ -3,7 +3,7 @@ using UnityEngine;
 public class MusicCameraController : MonoBehaviour, IFastShadow
 {
     public Transform InsideCameraTf;
-    private ICamera _iplayerTf;
+    private ICamera _iCamera;
     private bool _isPlay;
 
     /// <summary>
@@ -25,7 +25,7 @@ public class MusicCameraController : MonoBehaviour, IFastShadow
 
     void Update()
     {
-        if (_iplayerTf == null)
+        if (_iCamera == null)
         {
             return;
         }
@@ -38,13 +38,13 @@ public class MusicCameraController : MonoBehaviour, IFastShadow
             curChangeTime += Time.deltaTime;
             if (curChangeTime <= maxChangeTime)
             {
-                transform.position = Vector3.Lerp(curPosition, _iplayerTf.GetCameraTransform().position, curChangeTime / maxChangeTime);
+                transform.position = Vector3.Lerp(curPosition, _iCamera.GetCameraTransform().position, curChangeTime / maxChangeTime);
             }
             else
             {
                 this.useChangeTime = false;
                 this.curChangeTime = 0F;
-                this.transform.position = _iplayerTf.GetCameraTransform().position;
+                this.transform.position = _iCamera.GetCameraTransform().position;
                 this.curPosition = this.transform.position;
                 EnvSectionAssist.CameraChangeFinish();
             }
@@ -63,7 +63,7 @@ public class MusicCameraController : MonoBehaviour, IFastShadow
     /// </summary>
     public void ShowIt(ICamera iCamera)
     {
-        this._iplayerTf = iCamera;
+        this._iCamera = iCamera;
         this._isPlay = false;
         this.curPosition = this.transform.position;
         this.curChangeTime = 0F;
@@ -74,7 +74,7 @@ public class MusicCameraController : MonoBehaviour, IFastShadow
     /// </summary>
     public void HideIt()
     {
-        this._iplayerTf = null;
+        this._iCamera = null;
     }
     /// <summary>
     /// 启动

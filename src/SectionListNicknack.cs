@@ -146,9 +146,9 @@ public class SectionListNicknack : MonoBehaviour {
         // labels sit 225 to either side.
         float SectionWidth = (_sectionImageSpacing + _sectionImageWidth) * _maxSection;
         
-        float tempV = (SectionWidth/2.0f) + UICtlGlobal.SectionUiTextOffsetX;
-        _leftText.SetAnchoredPosition(new Vector3(-tempV, UITextHeight, 0));
-        _rightText.SetAnchoredPosition(new Vector3(tempV, UITextHeight, 0));
+        float textX = (SectionWidth/2.0f) + UICtlGlobal.SectionUiTextOffsetX;
+        _leftText.SetAnchoredPosition(new Vector3(-textX, UITextHeight, 0));
+        _rightText.SetAnchoredPosition(new Vector3(textX, UITextHeight, 0));
 
         /*level*/
         _leftText.SetText(MusicPlayerDataAssist.GetCurLevel().ToString());

@@ -154,11 +154,11 @@ namespace UGUI
         /// <summary>
         /// 设置中间间隔执行的动作
         /// </summary>
-        /// <param name="tempDic"></param>
-        public void SetIntervalAction(Dictionary<int, System.Action<bool>> tempDic)
+        /// <param name="actions"></param>
+        public void SetIntervalAction(Dictionary<int, System.Action<bool>> actions)
         {
             // Keeps the caller's dictionary itself. Fired entries are removed from it.
-            mDicActions = tempDic;
+            mDicActions = actions;
         }
     }
 
