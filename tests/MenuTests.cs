@@ -247,7 +247,7 @@ static class Menu
     public static List<EnvAiGoalkeeper2> Keepers()
     {
         var keepers = new List<EnvAiGoalkeeper2>();
-        foreach (Collider collider in Physics.OverlapSphere(MusicPlayerRun.GetPlayer().transform.position, 1000f, 1 << 15))
+        foreach (Collider collider in Physics.OverlapSphere(MusicPlayerRun.GetPlayer().transform.position, 1000f, 1 << EnvSectionGlobalData.AiLayer))
         {
             keepers.Add(collider.GetComponent<EnvGoalKeeperTrigger>().TriggerParent.GetComponent<EnvAiGoalkeeper2>());
         }

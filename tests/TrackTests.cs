@@ -82,7 +82,7 @@ public class TrackTests
         return JsonMapper.ToJson(rows);
     }
 
-    // ---- jobs ----
+    // ---- what the track does ----
 
     [Fact]
     public void ShowItBuildsTheLevelAndTheNextRoadComesOnAGoalAndOnTheRoadTrigger() => Fresh.Run(BuildScenario);
@@ -310,7 +310,7 @@ public class TrackTests
         EnvSection.ShowIt(subject, 3);
         EnvSection.StealthSection(V(0, 0, 50), V(0, 90, 0), "1101");
         Assert.Empty(Game.ActiveInPool("PropName", "2051"));
-        subject.State = 1 << 6;
+        subject.State = 1 << EnvSectionGlobalData.StealthSkill;
         EnvSection.StealthSection(V(0, 0, 50), V(0, 90, 0), "1101");
         Assert.Equal(new[] { 0f, 4f, 8f }, Game.ActiveInPool("PropName", "2051").Select(t => (float)System.Math.Round(t.position.x, 3)).OrderBy(v => v));
     }
@@ -369,7 +369,7 @@ public class TrackTests
         float bent = road.GetVector("_QOffset").x;
         Assert.InRange(bent, -0.9f, -0.7f);
 
-        subject.State = 1 << 8;
+        subject.State = 1 << EnvSectionGlobalData.StopSkill;
         Device.Frames(120);
         Assert.Equal(bent, road.GetVector("_QOffset").x);
 
