@@ -12,7 +12,7 @@ using System.Runtime.Loader;
 /// </summary>
 public static class Fresh
 {
-    private static readonly string[] Fresh_Assemblies = { "MusicRun", "UnityEngine", "Example", "LitJson", "MusicRun.Tests" };
+    private static readonly string[] FreshAssemblies = { "MusicRun", "UnityEngine", "Example", "LitJson", "MusicRun.Tests" };
 
     private sealed class Context : AssemblyLoadContext
     {
@@ -20,7 +20,7 @@ public static class Fresh
 
         protected override Assembly Load(AssemblyName name)
         {
-            if (Array.IndexOf(Fresh_Assemblies, name.Name) < 0) return null;
+            if (Array.IndexOf(FreshAssemblies, name.Name) < 0) return null;
             return LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll"));
         }
     }
