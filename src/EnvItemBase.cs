@@ -65,7 +65,7 @@ public class EnvItemBase : EnvNodeBase
         // Every MaxCheckTime seconds a 400-unit ray down from the offset position looks for layer
         // 13; a miss recycles the prop.
         var hitState = Physics.Raycast(transform.position + _rayCheckOffset, Vector3.down, _rayCheckDistance,
-            1 << 13);
+            1 << EnvSectionGlobalData.PropDisappearLayer);
         if (hitState == false)
         {
             EnvSection.PropRecycle(this.gameObject);

@@ -15,7 +15,7 @@ public class EnvSectionAssist
     {
         // The mask 2048 is bit 11, so only colliders on layer 11 are tested within LinkDistance
         // (20) of the position; every LinkALine prop found gets the same direction.
-        Collider[] colliders = Physics.OverlapSphere(position, LinkDistance, 2048);
+        Collider[] colliders = Physics.OverlapSphere(position, LinkDistance, 1 << EnvSectionGlobalData.PropLayer);
         for (int i = 0; i < colliders.Length; i++)
         {
             EnvPropTrigger trigger = colliders[i].GetComponent<EnvPropTrigger>();
@@ -37,7 +37,7 @@ public class EnvSectionAssist
     //触发连线球爆炸
     public static void ActionToBall(Vector3 position)
     {
-        Collider[] colliders = Physics.OverlapSphere(position, LinkDistance, 2048);
+        Collider[] colliders = Physics.OverlapSphere(position, LinkDistance, 1 << EnvSectionGlobalData.PropLayer);
         for (int i = 0; i < colliders.Length; i++)
         {
             EnvLinkABallTrigger trigger = colliders[i].GetComponent<EnvLinkABallTrigger>();
@@ -69,7 +69,7 @@ public class EnvSectionAssist
         panel.UpLevelSection();
         // The mask 32768 is bit 15; only goalkeepers whose z is greater than the player's are
         // switched to their fail state.
-        Collider[] colliders = Physics.OverlapSphere(MusicPlayerRun.GetPlayer().transform.position, GoalKeeperDistance, 32768);
+        Collider[] colliders = Physics.OverlapSphere(MusicPlayerRun.GetPlayer().transform.position, GoalKeeperDistance, 1 << EnvSectionGlobalData.AiLayer);
         for (int i = 0; i < colliders.Length; i++)
         {
             EnvGoalKeeperTrigger trigger = colliders[i].GetComponent<EnvGoalKeeperTrigger>();
@@ -88,7 +88,7 @@ public class EnvSectionAssist
 
         // The mask 134217728 is bit 27; finish effects are handled with the same z rule as the
         // goalkeepers.
-        Collider[] senseColliders = Physics.OverlapSphere(MusicPlayerRun.GetPlayer().transform.position, GoalKeeperDistance, 134217728);
+        Collider[] senseColliders = Physics.OverlapSphere(MusicPlayerRun.GetPlayer().transform.position, GoalKeeperDistance, 1 << EnvSectionGlobalData.SenseLayer);
         for (int i = 0; i < senseColliders.Length; i++)
         {
             EnvSenseTrigger trigger = senseColliders[i].GetComponent<EnvSenseTrigger>();
@@ -140,7 +140,7 @@ public class EnvSectionAssist
     {
         // Balls within 60 units are recycled first, so the single new ball created below is not
         // added next to leftover ones.
-        Collider[] colliders = Physics.OverlapSphere(MusicPlayerRun.GetPlayer().transform.position, GoalKeeperDistance, 2048);
+        Collider[] colliders = Physics.OverlapSphere(MusicPlayerRun.GetPlayer().transform.position, GoalKeeperDistance, 1 << EnvSectionGlobalData.PropLayer);
         for (int i = 0; i < colliders.Length; i++)
         {
             EnvLinkABallTrigger trigger = colliders[i].GetComponent<EnvLinkABallTrigger>();
@@ -220,7 +220,7 @@ public class EnvSectionAssist
     {
         // The 1000-unit radius is meant to reach every goalkeeper on the track, not only nearby
         // ones.
-        Collider[] colliders = Physics.OverlapSphere(MusicPlayerRun.GetPlayer().transform.position, 1000f, 32768);
+        Collider[] colliders = Physics.OverlapSphere(MusicPlayerRun.GetPlayer().transform.position, 1000f, 1 << EnvSectionGlobalData.AiLayer);
         for (int i = 0; i < colliders.Length; i++)
         {
             EnvGoalKeeperTrigger trigger = colliders[i].GetComponent<EnvGoalKeeperTrigger>();
