@@ -110,7 +110,7 @@ public class MusicRebornPanel : UIBase
             UICtlShareData.GetInstance().curRestartCount++;
             // On the eighth restart the counter is reset and the platform is notified instead of
             // restarting. BuyRestartSuccess then performs the restart.
-            if (UICtlShareData.GetInstance().curRestartCount >= 8)
+            if (UICtlShareData.GetInstance().curRestartCount >= UICtlGlobal.RebornRestartADMax)
             {
                 UICtlShareData.GetInstance().ResetRestartCount();
                 SystemAndroidCaller.Instance.MessageNotification("6");
