@@ -222,7 +222,7 @@ public class WayPointIDData
 		{
             var curGrammar = _grammarPosList[i].Split(new char[]{'*'});
             // A part without exactly three axes becomes Vector3.zero; float.Parse still throws on
-            // non-numeric axes and uses the current culture.
+            // non-numeric axes.
             if (curGrammar.Length == 3)
 			    _posList.Add(new UnityEngine.Vector3(float.Parse(curGrammar[0], CultureInfo.InvariantCulture), float.Parse(curGrammar[1], CultureInfo.InvariantCulture), float.Parse(curGrammar[2], CultureInfo.InvariantCulture)));
             else

@@ -378,10 +378,10 @@ public class EnvSectionGlobalData
     /// 不显示时间
     /// </summary>
     public const float MaxSpaceTime = 0.1f;
+    public const float MaxRealWorldTime = 0.1f;
     /// <summary>
     /// The offsets below step by 1000 on Y per stage, matching this spacing.
     /// </summary>
-    public const float MaxRealWorldTime = 0.1f;
     private const int SpaceOffStep = 1000;
 
     //每一个阶段偏移位置

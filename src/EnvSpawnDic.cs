@@ -109,8 +109,8 @@ public class EnvSpawnDic
                 instance.transform.SetParent(parent);
                 transform = instance.transform;
                 transform.gameObject.SetActive(active);
-                // The key is the object's hash code. Despawn_Destory looks instances up with the
-                // same key.
+                // The key is the object's hash code. GameObjectRelease_Destory looks instances up
+                // with the same key.
                 dicTf.Add(instance.GetHashCode(), instance.transform);
             }
         }
