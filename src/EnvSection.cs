@@ -343,7 +343,7 @@ public class EnvSection
         {
             return CreateProp(index, baseData, pos, Vector3.zero, Vector3.one);
         }
-        return null; ;
+        return null;
     }
 
     /// <summary>
