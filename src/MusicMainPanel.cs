@@ -312,15 +312,16 @@ public class MusicMainPanel : UIBase,IUICallBack
                 {
                     UICtlShareData.GetInstance().ModeSpeed = UICtlGlobal.NormalSpeed;
                     EnvSectionAssist.RefreshGoalKeeper_AnimatorSpeed();
-                    // The section is rebuilt as ShowIt builds it: from index 0 in reward mode.
-                    EnvSection.ShowIt(MusicPlayerRun.GetPlayer(), MusicPlayerDataAssist.isRewardMode() ? 0 : MusicPlayerDataAssist.GetSectionLevel());
+                    // The section is rebuilt as ShowIt builds it: GetSectionLevel gives index 0 in
+                    // reward mode.
+                    EnvSection.ShowIt(MusicPlayerRun.GetPlayer(), MusicPlayerDataAssist.GetSectionLevel());
                     EnvSection.PlayIt();
                 }
                 else
                 {
                     UICtlShareData.GetInstance().ModeSpeed = UICtlGlobal.HellSpeed;
                     EnvSectionAssist.RefreshGoalKeeper_AnimatorSpeed();
-                    EnvSection.ShowIt(MusicPlayerRun.GetPlayer(), MusicPlayerDataAssist.isRewardMode() ? 0 : MusicPlayerDataAssist.GetSectionLevel());
+                    EnvSection.ShowIt(MusicPlayerRun.GetPlayer(), MusicPlayerDataAssist.GetSectionLevel());
                     EnvSection.PlayIt();
 
 

@@ -39,12 +39,12 @@ public class MusicPlayerDataAssist
     /// <summary>
     /// The level index to build, within the levels 1..UiMaxLevel that the EnvLevelID table holds
     /// in a row from 1. Level 0 stays 0; later levels wrap, so with 11 levels held level 12 builds
-    /// level 1.
+    /// level 1. A reward level is always built from index 0.
     /// </summary>
     public static int GetSectionLevel()
     {
         int level = MusicPlayerData.Instance.gameLevel;
-        if (level <= 0)
+        if (level <= 0 || isRewardMode())
         {
             return 0;
         }

@@ -356,8 +356,7 @@ public class MusicRunPanel : UIBase, ISectionList, IShootBall, IRewardList
         MusicPlayerRun.SetPosition(MusicPlayerRunControllerGlobalData.PlayerOffsetPosition);
         MusicCamera.SetPosition(MusicPlayerRunControllerGlobalData.PlayerOffsetPosition);
 
-        // Reward levels are always built from section index 0.
-        int sectionIndex = MusicPlayerDataAssist.isRewardMode() ? 0 : MusicPlayerDataAssist.GetSectionLevel();
+        int sectionIndex = MusicPlayerDataAssist.GetSectionLevel();
         EnvSection.ShowIt(MusicPlayerRun.GetPlayer(), sectionIndex);
         MusicCamera.ShowIt(MusicPlayerRun.GetPlayer());
 
